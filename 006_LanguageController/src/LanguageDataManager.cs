@@ -144,7 +144,7 @@ namespace LanguageController
             }
             else
             {
-                strResultReturn = oriText;
+                strResultReturn = oriText.Replace("''", "'");
             }
 
             if (strResultReturn.Contains("\\n"))
