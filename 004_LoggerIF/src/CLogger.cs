@@ -493,7 +493,7 @@ namespace LoggerIF
 
 					// Create the back up based on the number of 
 					// backup requested			
-					string backupNAME = m_LogFolder + m_LogFileName + ".txt.";			
+					string backupNAME = m_location + ".";			
 					// Copy the previous backup file 
 					for (int i = (m_noFile - 2); i > 0; i--)
 					{
