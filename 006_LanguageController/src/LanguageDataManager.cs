@@ -41,7 +41,7 @@ namespace LanguageController
         /// </summary>
         public enum AvailableCategory
         {
-            MailerInterface, CConstant, CUpdateProgress, CMessageBox, CIPTextBox, CMainForm
+            MailerInterface, CConstant, CUpdateProgress, CMessageBox, CIPTextBox, CMainForm, Message
         }
 
         #endregion

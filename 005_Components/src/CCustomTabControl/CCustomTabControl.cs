@@ -16,27 +16,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Collections;
 using LoggerIF;
-using Languages;
+using LanguageController;
 
 namespace Components.CCustomTabControl
 {
-    // tab category criteria
-    public enum TabCategorize
-    {
-        /// <summary>
-        /// OwnPBX tabs are the fallback selection: disabling the active tab selects the OwnPBX tab
-        /// with Index 1, and RestorePreviousSelection with a category falls back to an OwnPBX tab.
-        /// </summary>
-        OwnPBX,
-        /// <summary>
-        /// Only MyList tabs keep AllowDrop after UpdateControls, so only their buttons raise the
-        /// drag enter, leave and drop events.
-        /// </summary>
-        MyList,
-        AllContacts,
-        Standby
-    }
-
     /// <summary>
     /// All child controls are created in code; the designer part only sets the size, font scaling
     /// and the Load and Resize handlers.

@@ -17,6 +17,7 @@ namespace Components.CCustomTabControl
         RIGHT_EDGE = 1
     }
 
+    // tab category criteria
     /// <summary>
     /// Type to determine categorized tab
     /// </summary>
@@ -24,12 +25,18 @@ namespace Components.CCustomTabControl
     {
         /// <summary>
         /// Tab is the categorized as own PBX
+        /// OwnPBX tabs are the fallback selection: disabling the active tab selects the OwnPBX tab
+        /// with Index 1, and RestorePreviousSelection with a category falls back to an OwnPBX tab.
         /// </summary>
         OwnPBX,
         /// <summary>
         /// Tab is categorized as my list
+        /// Only MyList tabs keep AllowDrop after UpdateControls, so only their buttons raise the
+        /// drag enter, leave and drop events.
         /// </summary>
         MyList,
+        AllContacts,
+        Standby,
         /// <summary>
         /// Tab is categorized as network PBX
         /// </summary>

@@ -29,7 +29,7 @@ namespace Components.CIPTextBox
         /// Windows MessageID를 정의한다.
         /// (https://msdn.microsoft.com/ko-kr/library/windows/desktop/ms645616(v=vs.85).aspx)
         /// </summary>
-        private const int WM_PASTE = 0x0302;
+        internal const int WM_PASTE = 0x0302;
 
         #endregion
 

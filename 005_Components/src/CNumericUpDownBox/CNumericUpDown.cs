@@ -88,7 +88,10 @@ namespace Components.CNumericUpDownBox
             }
             set
             {
-                base.Text = value;
+                // Writing the text it already shows raises no TextChanged, as on Windows; Mono
+                // raises it after typed input, and CheckRegExp's rewrite then recursed forever.
+                if (base.Text != value)
+                    base.Text = value;
             }
         }
 
