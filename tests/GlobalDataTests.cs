@@ -358,7 +358,7 @@ namespace Tests
         {
             string[] names = typeof(clsKeyMappingData.KeyName).GetFields().Select(f => (string)f.GetValue(null)).ToArray();
             Assert.Equal(Enum.GetValues(typeof(clsKeyMappingData.KeyMapping)).Length, names.Length);
-            string[] rows = names.Reverse().SelectMany(n => new[] { n, "" }).ToArray();
+            string[] rows = Enumerable.Reverse(names).SelectMany(n => new[] { n, "" }).ToArray();
             CData.KeyMappingData.PopulateTable(KeyTable(rows.Take(20).ToArray()), KeyTable(rows.Skip(20).ToArray()));
 
             Assert.Equal(names, CData.KeyMappingData.GetKeyMappings().Select(k => k.KeyName));
