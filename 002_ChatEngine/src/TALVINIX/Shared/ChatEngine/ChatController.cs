@@ -1770,6 +1770,10 @@ namespace TALVINIX.Shared.ChatEngine
                         tChatList[tKeyValue].mLastRecieveTransactionID = -1;
                         tChatList[tKeyValue].mIPAddress = inIPAddress;
                         tChatList[tKeyValue].mPortNumber = inMessage.mPortNumber;
+                        if (!CheckChatSessionExits(inIPAddress, inMessage.mExtensionNumber, inMessage.mPortNumber, inMessage.mServerIPAddress))
+                        {
+                            mTotalList.Add(tChatList[tKeyValue]);
+                        }
                     }
                     else
                     {
