@@ -44,7 +44,7 @@ static pthread_mutex_t g_lock = PTHREAD_MUTEX_INITIALIZER;
 static message *g_head, *g_tail;
 static result_cb g_result, g_reply;
 static event_cb g_event;
-static int g_running, g_failNext, g_callCount, g_logLen, g_callID;
+static int g_running, g_first, g_failNext, g_callCount, g_logLen, g_callID;
 static uint16_t g_log[LOG_SIZE];
 
 /* ---- answers, delivered in order from the stand-in's own thread ---- */
@@ -134,18 +134,18 @@ static void put_text(const char *s)
 
 static void put_sep(void)
 {
-    if (g_logLen > 0 && g_log[g_logLen - 1] != '(')
+    if (!g_first)
     {
         put_char(',');
     }
+    g_first = 0;
 }
 
-static void put_I(int v)
+static void put_number(int v)
 {
     char s[16];
     int n = 0;
     unsigned int u = v < 0 ? 0u - (unsigned int)v : (unsigned int)v;
-    put_sep();
     do
     {
         s[n++] = (char)('0' + u % 10);
@@ -159,6 +159,12 @@ static void put_I(int v)
     {
         put_char((uint16_t)s[--n]);
     }
+}
+
+static void put_I(int v)
+{
+    put_sep();
+    put_number(v);
 }
 
 static void put_S(const uint16_t *s)
@@ -175,7 +181,11 @@ static void put_B(const uint8_t *ip)
     put_sep();
     for (int i = 0; i < 4; i++)
     {
-        put_I(ip[i]);
+        if (i > 0)
+        {
+            put_char('.');
+        }
+        put_number(ip[i]);
     }
 }
 
@@ -197,13 +207,19 @@ static void begin(const char *name)
     g_callCount++;
     put_text(name);
     put_char('(');
+    g_first = 1;
+}
+
+static void finish(void)
+{
+    put_text(")\n");
+    pthread_mutex_unlock(&g_lock);
 }
 
 /* ends a request: fails it when asked to, else answers it with the given result */
 static int end(int requestID, int type, const void *data, int size)
 {
     int ret = CSTA_OK;
-    put_text(")\n");
     if (g_failNext > 0)
     {
         g_failNext--;
@@ -213,7 +229,7 @@ static int end(int requestID, int type, const void *data, int size)
     {
         post(KIND_RESULT, requestID, type, data, size);
     }
-    pthread_mutex_unlock(&g_lock);
+    finish();
     return ret;
 }
 
@@ -259,8 +275,8 @@ EXPORT int MakeCall(S_t orgCallNumber, S_t calledNumber, S_t followMeNumber, S_t
     return end(requestID, MakeCall_Result, &res, sizeof res);
 }
 
-EXPORT void SetExtraTimeOut(int bIsExtraTimeOut) { begin("SetExtraTimeOut"); put_I(bIsExtraTimeOut); end(NONE, 0, NULL, 0); }
-EXPORT void CancelSetConfGroupFunctionList(void) { begin("CancelSetConfGroupFunctionList"); end(NONE, 0, NULL, 0); }
+EXPORT void SetExtraTimeOut(int bIsExtraTimeOut) { begin("SetExtraTimeOut"); put_I(bIsExtraTimeOut); finish(); }
+EXPORT void CancelSetConfGroupFunctionList(void) { begin("CancelSetConfGroupFunctionList"); finish(); }
 
 #define ANSWER(rid) return end(rid, RequestCompleted, NULL, 0);
 #define E1(f, t1, rid) EXPORT int f(t1##_t a1) \

@@ -519,19 +519,28 @@ namespace KXCstaAPI
         public int Count;
     }
 
-    /// <summary>element of StLinkedList, read through a pointer (bool is 1 byte)</summary>
+    /// <summary>element of StLinkedList, read through a pointer (bool is 1 byte both ways)</summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct StCOSSettingList
     {
         public int cosNo;
+        [MarshalAs(UnmanagedType.U1)]
         public bool managerEnabled;
+        [MarshalAs(UnmanagedType.U1)]
         public bool busyOverrideEnabled;
+        [MarshalAs(UnmanagedType.U1)]
         public bool callMonitorEnabled;
+        [MarshalAs(UnmanagedType.U1)]
         public bool broadCastingOperationEnabled;
+        [MarshalAs(UnmanagedType.U1)]
         public bool dndOverrideEnabled;
+        [MarshalAs(UnmanagedType.U1)]
         public bool timeServiceSwitchEnabled;
+        [MarshalAs(UnmanagedType.U1)]
         public bool remoteOperationEnabled;
+        [MarshalAs(UnmanagedType.U1)]
         public bool chatEnabled;
+        [MarshalAs(UnmanagedType.U1)]
         public bool CAICDGroupLogOutEnabled;
     }
 
