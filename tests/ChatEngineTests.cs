@@ -271,6 +271,8 @@ namespace Tests
 
             Assert.Equal(new[] { "109:" }, a.WaitFor(MessageType.FailStartChatSession));
             Assert.Equal(new[] { "109:lost" }, a.Events(MessageType.MessageFailtoDeliver));
+            // the transmitter raised both while its timer callback still runs; let it finish before UnInitialize disposes it
+            Thread.Sleep(300);
         }
 
         [Fact]
