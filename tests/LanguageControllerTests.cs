@@ -54,6 +54,7 @@ namespace Tests
 
             Assert.Equal("Make Call", Text("Make Call"));
             Assert.Null(m_Lang.GetPreTranslatedText(folder, "FR"));
+            Assert.False(new LanguageDataManager().LoadLanguage(Path.Combine(folder, "French.lang")));
         }
 
         [Fact]

@@ -75,14 +75,13 @@ namespace LanguageController
                     m_dtLanguageCategory = m_dsLanguageFile.Tables[strConLanguageCategory].Copy();
                     m_dtLanguageCategory.CaseSensitive = true;
 
+                    bResultReturn = true;
                 }
                 else
                 {
                     m_dtLanguageText = null;
                     m_dtLanguageCategory = null;
                 }
-
-                bResultReturn = true;
             }
             catch (Exception)
             {
