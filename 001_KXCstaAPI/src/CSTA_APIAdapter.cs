@@ -272,7 +272,11 @@ namespace KXCstaAPI
                     lastSegment = true;
                 }
 
-                num = SetCAServerFunctionList(orgCallNumber, ref funcInfo, lastSegment, requestID);
+                int ret = SetCAServerFunctionList(orgCallNumber, ref funcInfo, lastSegment, requestID);
+                if (num == 0)
+                {
+                    num = ret;
+                }
             }
             return num;
         }
@@ -300,6 +304,15 @@ namespace KXCstaAPI
             defalutTime.day = defalutTime.month = 1;
             defalutTime.year = 1;
 
+            for (int i = 0; i < scheduleList.Count && i < 10; i++)
+            {
+                if ((scheduleList[i].startTime.day < 1) || (scheduleList[i].startTime.month < 1) || (scheduleList[i].startTime.year < 1) ||
+                    (scheduleList[i].endTime.day < 1) || (scheduleList[i].endTime.month < 1) || (scheduleList[i].endTime.year < 1))
+                {
+                    return -1;
+                }
+            }
+
             for (int i = 0; i < 10; i++)
             {
                 scheduleinfo.startTime = defalutTime;
@@ -310,12 +323,6 @@ namespace KXCstaAPI
 
                 if (i < scheduleList.Count)
                 {
-                    if ((scheduleList[i].startTime.day < 1) || (scheduleList[i].startTime.month < 1) || (scheduleList[i].startTime.year < 1) ||
-                        (scheduleList[i].endTime.day < 1) || (scheduleList[i].endTime.month < 1) || (scheduleList[i].endTime.year < 1))
-                    {
-                        return -1;
-                    }
-
                     scheduleinfo.blendTime = scheduleList[i].blendTime;
                     scheduleinfo.functionName = scheduleList[i].functionName;
                     scheduleinfo.scheduleNo = scheduleList[i].scheduleNo;
@@ -339,7 +346,11 @@ namespace KXCstaAPI
                     scheduleinfo.endTime.year = scheduleList[i].endTime.year;
                 }
 
-                num = SetCAServerScheduleList(orgCallNumber, blendFunctionName, endFunctionName, requestID, ref scheduleinfo);
+                int ret = SetCAServerScheduleList(orgCallNumber, blendFunctionName, endFunctionName, requestID, ref scheduleinfo);
+                if (num == 0)
+                {
+                    num = ret;
+                }
             }
             return num;
         }
@@ -436,7 +447,11 @@ namespace KXCstaAPI
                     lastSegment = true;
                 }
 
-                num = SetCAServerLdapInfo(orgCallNumber, ref stldapInfo, lastSegment, requestID);
+                int ret = SetCAServerLdapInfo(orgCallNumber, ref stldapInfo, lastSegment, requestID);
+                if (num == 0)
+                {
+                    num = ret;
+                }
             }
             return num;
         }
@@ -512,7 +527,11 @@ namespace KXCstaAPI
                     lastSegment = true;
                 }
 
-                num = SetConfGroupFunctionList(requestID, lockDeviceNumber, ref stConfGroupFunction, firstSegment, lastSegment);
+                int ret = SetConfGroupFunctionList(requestID, lockDeviceNumber, ref stConfGroupFunction, firstSegment, lastSegment);
+                if (num == 0)
+                {
+                    num = ret;
+                }
                 firstSegment = false;
             }
 
@@ -565,7 +584,11 @@ namespace KXCstaAPI
                     lastSegment = true;
                 }
 
-                num = SetSystemDataPasswordClearList(requestID, lockDeviceNumber, strTargetDeviceNumber, firstSegment, lastSegment);
+                int ret = SetSystemDataPasswordClearList(requestID, lockDeviceNumber, strTargetDeviceNumber, firstSegment, lastSegment);
+                if (num == 0)
+                {
+                    num = ret;
+                }
                 firstSegment = false;
             }
 
@@ -607,7 +630,11 @@ namespace KXCstaAPI
                     lastSegment = true;
                 }
 
-                num = SetExchangeScheduleKeyword(orgCallNumber, ref funcInfo, lastSegment, requestID);
+                int ret = SetExchangeScheduleKeyword(orgCallNumber, ref funcInfo, lastSegment, requestID);
+                if (num == 0)
+                {
+                    num = ret;
+                }
             }
             return num;
         }
