@@ -269,6 +269,14 @@ namespace Tests
 
             Raise(tabs.TabControl[3], "OnDragDrop", other);
             Assert.Same(tabs.TabControl[3], dropSender);
+
+            // a drag with no text, such as files, is ignored by the scroll buttons
+            DataObject files = new DataObject(DataFormats.FileDrop, new[] { "a.txt" });
+            foreach (string name in new[] { "ToFirstTabScrollButton", "ToPreviousButton", "ToNextButton", "ToLastTabScrollButton" })
+            {
+                Raise(Chrome(tabs, name), "OnDragEnter", new DragEventArgs(files, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None));
+            }
+            Assert.Equal(0, tabs.iScrollBarLocation);
         }
 
         #endregion
@@ -570,6 +578,11 @@ namespace Tests
             combo.ResetDrawLine();
             combo.SelectedIndex = 3;
             Assert.Equal("Out of office", combo.CommitedText);
+            // a disabled first entry picked from below keeps the committed one
+            combo.DisabledItems(0);
+            combo.SelectedIndex = 0;
+            Assert.Equal(3, combo.SelectedIndex);
+            Assert.Equal("Out of office", combo.CommitedText);
         }
 
         [Fact]
@@ -584,6 +597,20 @@ namespace Tests
             extension.Text = "";
             Type(extension, "*7*");
             Assert.Equal("**", extension.Text);
+
+            // pasted digits that would make the text longer than five characters are refused
+            // (the paste handler is called directly, as Mono has no native edit window to hook)
+            Action<string> paste = text =>
+            {
+                Clipboard.SetText(text);
+                typeof(CExtensionTextBox).GetMethod("p_PasteActionReceived", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(extension, new object[] { null, EventArgs.Empty });
+            };
+            extension.Text = "201";
+            extension.SelectionStart = 3;
+            paste("345");
+            Assert.Equal("201", extension.Text);
+            paste("4-5");
+            Assert.Equal("20145", extension.Text);
         }
 
         #endregion
@@ -613,6 +640,9 @@ namespace Tests
             Type(password, "pass word 1234567890");
             Send(password, WM_CHAR, 22);
             Assert.Equal("pass word 123456", password.Text);
+            // Backspace still deletes
+            Type(password, "\b");
+            Assert.Equal("pass word 12345", password.Text);
             Assert.True(password.UseSystemPasswordChar);
             Assert.Empty(password.ContextMenuStrip.Items);
         }

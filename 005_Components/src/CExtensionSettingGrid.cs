@@ -43,13 +43,13 @@ namespace Components
 
         protected override void OnCellMouseMove(DataGridViewCellMouseEventArgs e)
         {		
-            // Unless a button is held and the mouse left the drag rectangle, only the first rows get the move.
+            // Unless a button is held and the mouse left the drag rectangle, only the header row gets the move.
             if (e.RowIndex == -1 || e.Button == MouseButtons.None ||
                 dragBoxFromMouseDown == Rectangle.Empty ||
                 dragBoxFromMouseDown.Contains(e.Location))
             {
-                // Filtered moves still reach the base for the header row (-1) and for row 0.
-                if(e.RowIndex > 0)
+                // Filtered moves still reach the base for the header row (-1).
+                if(e.RowIndex >= 0)
                     return ;
             }
             base.OnCellMouseMove (e);

@@ -203,7 +203,7 @@ namespace Components.CContactList
                     }
                     else
                     {
-                        for (int i = startIndex; i < lastIndex; i++)
+                        for (int i = startIndex; i < lastIndex+1; i++)
                         {
                             this.Items[i].Selected = true;
                         }
@@ -290,7 +290,7 @@ namespace Components.CContactList
             {
                 if (this.Items.Count > 0)
                 {
-                    rowItemCount = this.ClientSize.Width / this.Items[0].Bounds.Width;
+                    rowItemCount = Math.Max(1, this.ClientSize.Width / this.Items[0].Bounds.Width);
                 }
             }
             catch (Exception ex)
@@ -457,7 +457,7 @@ namespace Components.CContactList
                             }
                             else
                             {
-                                if (ProceedSelection(endPoint))
+                                if (ProceedSelection(endPoint) && endPoint + 1 < this.Items.Count)
                                 {
                                     this.Items[endPoint + 1].Selected = true;
                                 }
@@ -493,7 +493,7 @@ namespace Components.CContactList
 
                             int target = maxOfIndex + rowItemCount;
 
-                            if (m_startIndex >= endPoint)
+                            if (m_startIndex >= endPoint && this.Items.Count > target)
                             {
                                 if (ClearSelection(false, maxOfIndex) == true)
                                 {

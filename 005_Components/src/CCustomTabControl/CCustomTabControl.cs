@@ -467,12 +467,14 @@ namespace Components.CCustomTabControl
         {
             try
             {
-                // Only acts when tab buttons exist. It empties the button list, disposes the
-                // chrome and timers and nulls each field so InitComponent recreates them, then
-                // removes every child control; TabPropertiesList is kept, and ClearList empties it
-                // separately.
+                // Only acts when tab buttons exist. It disposes and empties the button list,
+                // disposes the chrome and timers and nulls each field so InitComponent recreates
+                // them, then removes every child control; TabPropertiesList is kept, and ClearList
+                // empties it separately.
                 if (TabControl.Count > 0)
                 {
+                    foreach (Button tab in TabControl)
+                        tab.Dispose();
                     TabControl.Clear();
 
                     if (HiddenBar != null)
@@ -579,8 +581,8 @@ namespace Components.CCustomTabControl
                         mHoverTimer = null;
                     }
                     #endregion
-                    // Removes the tab buttons from the control as well; since TabControl is empty
-                    // now, the next UpdateControls creates a new button for every definition.
+                    // Removes every remaining child control; since TabControl is empty now, the
+                    // next UpdateControls creates a new button for every definition.
                     this.Controls.Clear();
                 }
             }
@@ -1309,8 +1311,8 @@ namespace Components.CCustomTabControl
         private void ToFirstTabScrollButton_DragEnter(object sender, DragEventArgs e)
         {
             if (e.Data.GetDataPresent(typeof(System.Collections.ArrayList)) ||
-                (e.Data.GetData(DataFormats.Text).ToString()).Contains(LDAP_DRAG_AND_DROP_DELIMITER) ||
-                (e.Data.GetData(DataFormats.Text).ToString()).Contains(CALLID_DRAG_AND_DROP_DELIMITER))
+                Convert.ToString(e.Data.GetData(DataFormats.Text)).Contains(LDAP_DRAG_AND_DROP_DELIMITER) ||
+                Convert.ToString(e.Data.GetData(DataFormats.Text)).Contains(CALLID_DRAG_AND_DROP_DELIMITER))
             {
                 // A recognised drag shows the pressed image and starts the one-second timer; a
                 // timer that is already running is not restarted.
@@ -1430,8 +1432,8 @@ namespace Components.CCustomTabControl
         private void ToLastTabScrollButton_DragEnter(object sender, DragEventArgs e)
         {
             if (e.Data.GetDataPresent(typeof(System.Collections.ArrayList)) ||
-                (e.Data.GetData(DataFormats.Text).ToString()).Contains(LDAP_DRAG_AND_DROP_DELIMITER) ||
-                (e.Data.GetData(DataFormats.Text).ToString()).Contains(CALLID_DRAG_AND_DROP_DELIMITER))
+                Convert.ToString(e.Data.GetData(DataFormats.Text)).Contains(LDAP_DRAG_AND_DROP_DELIMITER) ||
+                Convert.ToString(e.Data.GetData(DataFormats.Text)).Contains(CALLID_DRAG_AND_DROP_DELIMITER))
             {
                 // A recognised drag shows the pressed image and starts the one-second timer, which
                 // is not restarted while it runs.
@@ -1595,8 +1597,8 @@ namespace Components.CCustomTabControl
         private void ToPreviousButton_DragEnter(object sender, DragEventArgs e)
         {
             if (e.Data.GetDataPresent(typeof(System.Collections.ArrayList)) ||
-                (e.Data.GetData(DataFormats.Text).ToString()).Contains(LDAP_DRAG_AND_DROP_DELIMITER) ||
-                (e.Data.GetData(DataFormats.Text).ToString()).Contains(CALLID_DRAG_AND_DROP_DELIMITER))
+                Convert.ToString(e.Data.GetData(DataFormats.Text)).Contains(LDAP_DRAG_AND_DROP_DELIMITER) ||
+                Convert.ToString(e.Data.GetData(DataFormats.Text)).Contains(CALLID_DRAG_AND_DROP_DELIMITER))
             {
                 try
                 {
@@ -1738,8 +1740,8 @@ namespace Components.CCustomTabControl
         private void ToNextButton_DragEnter(object sender, DragEventArgs e)
         {
             if (e.Data.GetDataPresent(typeof(System.Collections.ArrayList)) ||
-                (e.Data.GetData(DataFormats.Text).ToString()).Contains(LDAP_DRAG_AND_DROP_DELIMITER) ||
-                (e.Data.GetData(DataFormats.Text).ToString()).Contains(CALLID_DRAG_AND_DROP_DELIMITER))
+                Convert.ToString(e.Data.GetData(DataFormats.Text)).Contains(LDAP_DRAG_AND_DROP_DELIMITER) ||
+                Convert.ToString(e.Data.GetData(DataFormats.Text)).Contains(CALLID_DRAG_AND_DROP_DELIMITER))
             {
                 try
                 {
@@ -1911,6 +1913,8 @@ namespace Components.CCustomTabControl
             // Ten units per pixel of tab length: five tabs give 370 and MAX 3700, so a 100-unit
             // step moves only a few pixels.
             MAX = TotalLengthOfTabs() * 10;
+            // A position past the new end, left from a longer strip, moves to the end.
+            if (m_ScrollBarLocation > MAX) m_ScrollBarLocation = MAX;
             // false lays out the tabs and marks the selection without raising Tab_Clicked.
             InitializeTabControl(false);
         }
@@ -2055,9 +2059,10 @@ namespace Components.CCustomTabControl
         {
             for (int i = 0; i < count; i++)
             {
-                // Removes the first count buttons from the control, then drops them from the list
-                // as one range, so the buttons that remain shift to the front.
+                // Removes and disposes the first count buttons, then drops them from the list as
+                // one range, so the buttons that remain shift to the front.
                 this.Controls.Remove(TabControl[i]);
+                TabControl[i].Dispose();
             }
             TabControl.RemoveRange(0, count);
         }

@@ -108,9 +108,10 @@ namespace Components.CExtensionTextBox
                 
                 string pasteString = Clipboard.GetText();
                 // Null when the clipboard text holds no digit, and empty when it is longer than
-                // MaxLength; in both cases the text ends up unchanged.
+                // MaxLength; in both cases, and when the digits would make the text longer than
+                // MaxLength, the text ends up unchanged.
                 pasteString = FilterInvalidCharacter(pasteString);
-                if (pasteString != null)
+                if (pasteString != null && iTextLength + pasteString.Length <= this.MaxLength)
                 {
                     // Inserts at the caret without replacing any selected text.
                     this.Text = this.Text.Insert(iCarPos, pasteString);

@@ -98,10 +98,10 @@ namespace Components.CIPTextBox
             }
             set
             {
-                // Empty or rejected input clears all four fields instead of throwing. Each
+                // Null, empty or rejected input clears all four fields instead of throwing. Each
                 // assignment raises TextChanged, so IPTextChanged can fire up to four times per
                 // set.
-                if (value.Length == 0 || !ValidSetText(value))
+                if (string.IsNullOrEmpty(value) || !ValidSetText(value))
                 {
                     txtField1.Text = "";
                     txtField2.Text = "";
@@ -550,8 +550,8 @@ namespace Components.CIPTextBox
                                 check = false;
                                 break;
                             }
-                            iValue = int.Parse(Value[i].Trim());
-                            if (i == 0 && (iValue < 1 || iValue > 223) || i != 0 && (iValue < 0 || iValue > 255))
+                            // A digit run too long for an int is out of range as well.
+                            if (!int.TryParse(Value[i].Trim(), out iValue) || i == 0 && (iValue < 1 || iValue > 223) || i != 0 && (iValue < 0 || iValue > 255))
                             {
                                 check = false;
                                 break;

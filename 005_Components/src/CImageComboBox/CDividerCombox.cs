@@ -448,9 +448,10 @@ namespace Components.CImageComboBox
 		            else if (this.m_iCurrentCommitedIndex > iTes)
 		            {
 		                iTes--;
-		                // Stepping down stops at 0 even if index 0 is disabled.
-		                if (iTes == 0)
+		                // Running off the start falls back to the committed index.
+		                if (iTes < 0)
 		                {
+		                    iTes = this.m_iCurrentCommitedIndex;
 		                    break;
 		                }
 		            }
@@ -610,13 +611,19 @@ namespace Components.CImageComboBox
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            // components owns both timers, so disposing it releases them.
+            // components owns both timers, so disposing it releases them; the brushes and
+            // tooltips made with the fields are disposed here.
             if(disposing)
             {
                 if (this.components != null) 
                 {
                     this.components.Dispose();
                 }
+                this.NormalText.Dispose();
+                this.DisabledBrush.Dispose();
+                this.GrayBrush.Dispose();
+                this.toolTip.Dispose();
+                this.tt_mouseEnterToolTips.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -56,8 +56,8 @@ namespace Components.CPasswordTextBox {
         /// <param name="e"></param>
         private void CPasswordTextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
-            //CTRL + V키를 통한 붙여넣기 차단
-            if ( (Char.IsControl(e.KeyChar) && (e.KeyChar != (char)Keys.V)) || (Char.IsControl(e.KeyChar) && (e.KeyChar != (char)Keys.C)) || (Char.IsControl(e.KeyChar) && (e.KeyChar != (char)Keys.X)))
+            //CTRL + V키를 통한 붙여넣기 차단 (Ctrl+V, Ctrl+C and Ctrl+X give the characters 22, 3 and 24)
+            if (e.KeyChar == (char)(Keys.V - Keys.A + 1) || e.KeyChar == (char)(Keys.C - Keys.A + 1) || e.KeyChar == (char)(Keys.X - Keys.A + 1))
             {
                 e.Handled = true;
             }
