@@ -359,12 +359,23 @@ namespace Tests
             Assert.Equal("10", minutes.Text);
             minutes.DownButton();
             Assert.Equal("09", minutes.Text);
+            // a step to two digits does not pad the next typed digit
+            minutes.UpButton();
 
             minutes.SelectAll();
             edit.Focus();
             Type(edit, "4x2");
             Assert.Equal("42", minutes.Text);
             Assert.True(changes > 0);
+            // a box left empty takes Minimum
+            edit.Text = "";
+            Raise(minutes, "OnLeave", EventArgs.Empty);
+            Assert.Equal(0m, minutes.Value);
+
+            // without a pattern two digits are kept as well
+            CNumericUpDown plain = Host(new CNumericUpDown { Maximum = 59, Value = 9 });
+            plain.UpButton();
+            Assert.Equal("10", plain.Text);
         }
 
         [Fact]
@@ -456,6 +467,17 @@ namespace Tests
             Assert.Empty(Shown(grid));
             Assert.Equal(-1, search.FirstDisplayRow);
             Assert.Equal(0, search.SearchResultCount);
+
+            // a null cell does not match and the grid's new row is left alone
+            int updates = 0;
+            search.UpdateSearchGridViewMainMenu += (s, e) => updates++;
+            grid.AllowUserToAddRows = true;
+            grid.Rows[0].Cells["Name"].Value = null;
+            search.Text = "a";
+            search.UpdateResult();
+            Assert.Equal(new[] { "Carla Diaz", "David Alvarez", "Eve Marsh", null }, Shown(grid));
+            Assert.Equal(3, search.SearchResultCount);
+            Assert.Equal(1, updates);
         }
 
         [Fact]
@@ -512,6 +534,14 @@ namespace Tests
                     new[] { "Smith, John", "Say \"hi\"", "2" },
                     new[] { "Line one\r\nline two", "R&D <east>, floor 2", "3" },
                 }, Values(read));
+
+                // fields under an empty or repeated header name are dropped; a blank line is no row
+                File.WriteAllText(file, "Name,,Company,Name\r\nAlice,x,ACME,y\r\n\r\nBob\r\n");
+                Assert.Equal(new[]
+                {
+                    new[] { "Alice", "ACME", "2" },
+                    new[] { "Bob", "", "4" },
+                }, Values(new CSVReader().ReadParser(file)));
             }
             finally
             {
@@ -537,6 +567,16 @@ namespace Tests
                     new[] { "Smith, John", "Say \"hi\"", "2" },
                     new[] { "Line one\nline two", "R&D <east>, floor 2", "3" },
                 }, Values(read));
+
+                // a bare '&' is repaired even at the start of a line; no rows or no XML fail, and
+                // the file keeps its data
+                File.WriteAllText(file, "<Workbook><Row><Cell><Data>Name</Data></Cell></Row><Row><Cell><Data>R\n& D</Data></Cell></Row></Workbook>");
+                Assert.Equal(new[] { new[] { "R\n& D", "2" } }, Values(XMLReader.Import(file)));
+                File.WriteAllText(file, "<Workbook/>");
+                Assert.Null(XMLReader.Import(file));
+                File.WriteAllText(file, "Name,Company\nAlice,ACME\n");
+                Assert.Throws<Exception>(() => XMLReader.Import(file));
+                Assert.Contains("Alice,ACME", File.ReadAllText(file));
             }
             finally
             {
@@ -730,6 +770,30 @@ namespace Tests
             grid.Refresh();
             Application.DoEvents();
             Assert.True(needed > 60 / 2);
+
+            // a centred image and the header's second text are drawn inside a cell that is not at x 0
+            using (Bitmap canvas = new Bitmap(240, 40))
+            using (Graphics g = Graphics.FromImage(canvas))
+            {
+                using (Graphics red = Graphics.FromImage(cellImage))
+                {
+                    red.Clear(Color.Red);
+                }
+                cell.StyleAlignment = DataGridViewContentAlignment.MiddleCenter;
+                PaintCell(cell, g, new Rectangle(100, 0, 120, 22));
+                Assert.Equal(Color.Red.ToArgb(), canvas.GetPixel(106, 4).ToArgb());
+                g.Clear(Color.White);
+                PaintCell(header, g, new Rectangle(100, 0, 120, 40));
+                Assert.Contains(Enumerable.Range(160, 60), x => Enumerable.Range(0, 16).Any(y => canvas.GetPixel(x, y).R < 128));
+            }
+            column.Image = null;
+            Assert.Equal(0, column.DefaultCellStyle.Padding.Left);
+        }
+
+        private static void PaintCell(DataGridViewCell cell, Graphics g, Rectangle bounds)
+        {
+            cell.GetType().GetMethod("Paint", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cell, new object[] { g, bounds, bounds, cell.RowIndex,
+                DataGridViewElementStates.None, cell.Value, cell.Value, "", cell.InheritedStyle, new DataGridViewAdvancedBorderStyle(), DataGridViewPaintParts.All });
         }
 
         [Fact]

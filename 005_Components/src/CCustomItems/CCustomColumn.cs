@@ -36,7 +36,7 @@ namespace Components.CCustomItems
                 if (this.Image != value)
                 {
                     this.imageValue = value;
-                    this.imageSize = value.Size;
+                    this.imageSize = value == null ? Size.Empty : value.Size;
                     if (this.InheritedStyle != null)
                     {
                         Padding inheritedPadding = this.InheritedStyle.Padding;
@@ -164,11 +164,12 @@ namespace Components.CCustomItems
                     new Font("Arial", 9, FontStyle.Bold);
                 string tempString = Convert.ToString(value);
                 SizeF sizeNeeded = graphics.MeasureString(tempString, calculateFont);
+                calculateFont.Dispose();
                 //적혀지는 텍스트 길이 만큼 image가 cell 중간에 그려지도록 함.
                 int setImageX = 0;
                 if (StyleAlignment == DataGridViewContentAlignment.MiddleCenter)
                 {
-                    setImageX = 5;
+                    setImageX = cellBounds.X + 5;
                 }
                 else
                 {

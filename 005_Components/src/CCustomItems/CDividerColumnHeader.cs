@@ -78,18 +78,18 @@ namespace Components.CCustomItems
                 case DividerDirection.TopLeft2BottomRight:
                     start = new Point(cellBounds.Left, cellBounds.Top);
                     end = new Point(cellBounds.Right, cellBounds.Bottom - 2);
-                    texttStart = new Point(cellBounds.Left + 2, (cellBounds.Bottom - cellBounds.Top) / 2);
-                    textEnd = new Point((cellBounds.Right - cellBounds.Left) / 2, cellBounds.Top + 2);
+                    texttStart = new Point(cellBounds.Left + 2, cellBounds.Top + (cellBounds.Bottom - cellBounds.Top) / 2);
+                    textEnd = new Point(cellBounds.Left + (cellBounds.Right - cellBounds.Left) / 2, cellBounds.Top + 2);
                     break;
                 case DividerDirection.BottomLeft2TopRight:
                     start = new Point(cellBounds.Left, cellBounds.Bottom - 2);
                     end = new Point(cellBounds.Right, cellBounds.Top);
                     texttStart = new Point(cellBounds.Left + 2, cellBounds.Top + 2);
-                    textEnd = new Point((cellBounds.Right - cellBounds.Left) / 2, (cellBounds.Bottom - cellBounds.Top) / 2);
+                    textEnd = new Point(cellBounds.Left + (cellBounds.Right - cellBounds.Left) / 2, cellBounds.Top + (cellBounds.Bottom - cellBounds.Top) / 2);
                     break;
             }
 
-            graphics.DrawLine(new System.Drawing.Pen(Brushes.Silver), start, end);
+            graphics.DrawLine(Pens.Silver, start, end);
             graphics.DrawString(this.text1, cellStyle.Font, Brushes.Black, texttStart);
             graphics.DrawString(this.text2, cellStyle.Font, Brushes.Black, textEnd);
 

@@ -110,6 +110,7 @@ namespace Components.CNumericUpDownBox
             }
 
             base.UpButton();
+            m_IsSkipTextChanged = false;
 
             SelectAll();
         }
@@ -129,6 +130,7 @@ namespace Components.CNumericUpDownBox
             }
 
             base.DownButton();
+            m_IsSkipTextChanged = false;
 
             SelectAll();
         }
@@ -277,6 +279,11 @@ namespace Components.CNumericUpDownBox
                     strTemp = this.Text;
                 }
             }
+            else
+            {
+                // Without a pattern the whole text is kept.
+                strTemp = this.Text;
+            }
 
             //숫자만 입력했는지 확인
             if (strTemp != null && !"".Equals(strTemp))
@@ -327,7 +334,7 @@ namespace Components.CNumericUpDownBox
                 {
                     m_IsSkipTextChanged = true;
                     m_IsRegCheck = false;
-                    Text = Minimum.ToString("01");
+                    Text = Minimum.ToString("00");
                 }
                 else
                 {

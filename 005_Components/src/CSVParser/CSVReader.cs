@@ -74,7 +74,8 @@ namespace Components.CSVParser
                 {
                     #region Get Column Header
                     // Empty and repeated names get no column, so a header A,,A,B gives A, B and
-                    // ROW_INDEX.
+                    // ROW_INDEX, and the fields under those names are dropped from each row.
+                    string[] header = m_row;
                     foreach (string s in m_row)
                         if (s != null && s.Length > 0 && !m_table.Columns.Contains(s))
                         {
@@ -95,12 +96,22 @@ namespace Components.CSVParser
                         int iCheckingCounter = 0;
                         while (m_row != null)
                         {
-                            // Checks every column except ROW_INDEX; e.g. the line ,, under three
-                            // headers is all empty and is skipped, though its number is still
-                            // used.
+                            // Each column takes the field under its header name, or null when the
+                            // row is shorter, and ROW_INDEX the row number that ends m_row.
+                            string[] values = new string[m_table.Columns.Count];
+                            for (int iColumn = 0; iColumn < values.Length - 1; iColumn++)
+                            {
+                                int iField = Array.IndexOf(header, m_table.Columns[iColumn].ColumnName);
+                                values[iColumn] = iField < m_row.Length - 1 ? m_row[iField] : null;
+                            }
+                            values[values.Length - 1] = m_row[m_row.Length - 1];
+                            m_row = values;
+
+                            // Checks every column except ROW_INDEX; e.g. a blank line or the line
+                            // ,, is all empty and is skipped, though its number is still used.
                             for (iCheckingCounter = 0; iCheckingCounter < m_table.Columns.Count-1 ; iCheckingCounter++)
                             {
-                                if (!string.IsNullOrEmpty(m_row[iCheckingCounter].ToString()))
+                                if (!string.IsNullOrEmpty(m_row[iCheckingCounter]))
                                 {
                                     bAllEmpty = false;
                                     break;
@@ -109,8 +120,6 @@ namespace Components.CSVParser
 
                             if (bAllEmpty == false)
                             {
-                                // Values go in by position, so the row number lands in ROW_INDEX
-                                // only when the row has as many fields as the other columns.
                                 m_table.Rows.Add(m_row);
                             }
                             m_row = GetCSVNextRow(false);

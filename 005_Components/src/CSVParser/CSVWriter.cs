@@ -39,10 +39,12 @@ namespace Components.CSVParser
                     }
                     FileStream fStream = new System.IO.FileStream(path, System.IO.FileMode.CreateNew, 
                                                                     System.IO.FileAccess.Write, System.IO.FileShare.None);                    
-                    StreamWriter sWriter = new System.IO.StreamWriter(fStream, System.Text.Encoding.UTF8);
-                    sWriter.Write(writer.ToString());                    
-                    // Closing the writer flushes it and also closes fStream.
-                    sWriter.Close();
+                    // Disposing the writer flushes it and also closes fStream, even when the
+                    // write throws.
+                    using (StreamWriter sWriter = new System.IO.StreamWriter(fStream, System.Text.Encoding.UTF8))
+                    {
+                        sWriter.Write(writer.ToString());
+                    }
 
                     bSave = true;
                 }

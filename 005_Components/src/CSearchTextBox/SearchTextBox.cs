@@ -161,14 +161,16 @@ namespace Components.CSearchTextBox
                 {
                     for (int i = 0; i < dgvTarget.Rows.Count; i++)
                     {
+                        // The grid's new row cannot be hidden and holds no contact.
+                        if (dgvTarget.Rows[i].IsNewRow)
+                            continue;
                         bHide = true;
 
                         #region Copying string
 
                         strKeyword = this.Text;
-                        // A null cell value throws here; the catch logs it and ends the pass,
-                        // leaving earlier rows filtered and the event not raised.
-                        strText = dgvTarget.Rows[i].Cells[strColumnName].Value.ToString();
+                        // A null cell value reads as empty text.
+                        strText = Convert.ToString(dgvTarget.Rows[i].Cells[strColumnName].Value);
                         if (bIgnoreCase)
                         {
                             strKeyword = strKeyword.ToLower();
@@ -387,6 +389,11 @@ namespace Components.CSearchTextBox
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                delayTimer.Dispose();
+                updateGridViewTimer.Dispose();
             }
             base.Dispose(disposing);
         }

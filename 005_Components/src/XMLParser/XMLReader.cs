@@ -80,7 +80,7 @@ namespace Components.XMLParser
             String strContentB = string.Empty;
             bool forward = true;
 
-            StreamWriter writerStreamWriter;
+            StreamWriter writerStreamWriter = null;
             try
             {
                 strTempFileName = strFileName.Insert(strFileName.Length - 4,"_temp");
@@ -99,14 +99,13 @@ namespace Components.XMLParser
                     int pos = 0;
                     if (iLinePos > 0)
                     {
-                        strContent.Substring(iLinePos - 2);
                         pos = iLinePos - 2;
                     }
                     else
                     {
                         pos = strContent.IndexOf("&");
                     }
-                    if (pos > 0)
+                    if (pos >= 0)
                     {
                         String str = strContent.Substring(pos);
                         if (str.Substring(0, 1).Equals("&"))
@@ -146,6 +145,12 @@ namespace Components.XMLParser
             catch (Exception e)
             {
                 CErrorLog.writeError(string.Format("[XMLReader-ReplaceSpecialChars]{0}", e.Message));
+                // Closes the half-written file and puts the original back from the temp copy.
+                if (writerStreamWriter != null)
+                {
+                    writerStreamWriter.Close();
+                    File.Copy(strTempFileName, strFileName, true);
+                }
                 return false;
             }
             
@@ -341,6 +346,7 @@ namespace Components.XMLParser
                 catch (Exception e)
                 {
                     CErrorLog.writeError(string.Format("[XMLReader-ConvertXmlNodeListToDataTable] {0}", e.Message));
+                    throw;
                 }
                 return dTableTemp;
             }
