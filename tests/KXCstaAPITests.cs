@@ -149,9 +149,13 @@ namespace Tests
         [Fact]
         public void CAServerLoginsGoOutOneAtATime()
         {
+            // an event held at the closed gate keeps the first login's result back until both are asked
+            m_gate.Reset();
+            Raise(EventKind, 0, EventType.LocationStatus_Event, new StLocationStatusEvent());
             Assert.Equal(ErrorCode.CSTA_OK, CAServerLogin(201));
             Assert.Equal(ErrorCode.CSTA_OK, CAServerLogin(202));
             Assert.Equal(new[] { "CAServerLogin(1001,pass,0,192.0.2.20,5000,1.0,1,201,7)" }, Calls());
+            m_gate.Set();
 
             Assert.Equal("192.0.2.20", Result<CALoginResult>(201, ResultType.CALogin_Result).subIPAddress);
             Assert.Equal(new[] { "CAServerLogin(1001,pass,0,192.0.2.20,5000,1.0,1,202,7)" }, Calls());
