@@ -115,6 +115,47 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// stands in for the chat socket under a transmitter and counts what it sends
+        /// </summary>
+        private sealed class CountingSocket : ISocketClass
+        {
+            public int Sent;
+
+            public bool SendMessage(string inRecieverIPAddress, int inRecieverChatPort, byte[] inData)
+            {
+                Interlocked.Increment(ref Sent);
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// holds the thread that logs the first connection close until a user logout has taken the chat list, or a second has passed
+        /// </summary>
+        private sealed class CloseLogoutGate : ILogging
+        {
+            public readonly ManualResetEvent InClose = new ManualResetEvent(false);
+            private readonly ManualResetEvent m_InLogout = new ManualResetEvent(false);
+
+            public void Logging(LogLevel inLevel, string inLogMessage)
+            {
+                if (inLogMessage.Contains("ConnectionCloseProcessing M:IP-") && !InClose.WaitOne(0))
+                {
+                    InClose.Set();
+                    m_InLogout.WaitOne(1000);
+                }
+                else if (inLogMessage.Contains("UserLogout M:Exists"))
+                {
+                    m_InLogout.Set();
+                }
+            }
+        }
+
+        private static PacketInfo Packet(ChatPacketType type, int transactionID)
+        {
+            return new PacketInfo { mData = new byte[1], mChatMessage = new ChatMessage { mType = type, mTransactionID = transactionID } };
+        }
+
         private ChatPeer Start(string extension, int port = 0, int maxSessions = 4, bool caServer = false, string serverIP = Local)
         {
             ChatPeer peer = new ChatPeer(extension, port, maxSessions, caServer, serverIP);
@@ -180,6 +221,13 @@ namespace Tests
             }
             int port = 0;
             Assert.Equal(ErrorCode.Error, new ChatController().InitializeChatController("101", "no address", ref port, 4, false, "", "", "", -1));
+
+            // a stopped chat server must be initialized again before it starts
+            ChatServer server = new ChatServer();
+            Assert.True(server.InitializeChatServer(IPAddress.Loopback, 0) > 0);
+            Assert.Equal(ChatServer.ChatServerErrorMessage.Suceed, server.StartChatServer());
+            Assert.Equal(ChatServer.ChatServerErrorMessage.Suceed, server.StopChatServer());
+            Assert.Equal(ChatServer.ChatServerErrorMessage.ChatServerNotInitialize, server.StartChatServer());
         }
 
         [Fact]
@@ -258,7 +306,14 @@ namespace Tests
             Assert.Equal(ErrorCode.Suceed, a.Chat.SendMessage("102", true, "third", string.Empty));
             Assert.Equal("101:third", b.WaitFor(MessageType.IncomingMessage, 3).Last());
 
+            // a user logout while the peer's logout is being processed finishes
+            CloseLogoutGate gate = new CloseLogoutGate();
+            a.Chat.LoggingInstance = gate;
             Assert.Equal(ErrorCode.Suceed, b.Chat.UnInitializeChatController());
+            Assert.True(gate.InClose.WaitOne(5000));
+            Thread logout = new Thread(() => a.Chat.UserLogout("102", true, string.Empty));
+            logout.Start();
+            Assert.True(logout.Join(5000));
             Assert.Equal(new[] { "102:", "102:" }, a.WaitFor(MessageType.UserLogout, 2));
         }
 
@@ -271,6 +326,33 @@ namespace Tests
 
             Assert.Equal(new[] { "109:" }, a.WaitFor(MessageType.FailStartChatSession));
             Assert.Equal(new[] { "109:lost" }, a.Events(MessageType.MessageFailtoDeliver));
+
+            // two texts queued at once start one transmission; a retransmission timer that fires while an
+            // acknowledgement takes the head, or while the transmitter is disposed, throws nothing
+            CountingSocket socket = new CountingSocket();
+            for (int i = 1; i <= 10000; i++)
+            {
+                using (Transmitter transmitter = new Transmitter(socket, 4, 60))
+                using (Barrier barrier = new Barrier(2))
+                {
+                    Thread other = new Thread(() => { barrier.SignalAndWait(); transmitter.Transmit(Packet(ChatPacketType.Text_V2, 1)); });
+                    other.Start();
+                    barrier.SignalAndWait();
+                    transmitter.Transmit(Packet(ChatPacketType.Text_V2, 2));
+                    other.Join();
+                }
+                Assert.Equal(i, socket.Sent);
+            }
+            for (int i = 1; i <= 20000; i++)
+            {
+                Transmitter transmitter = new Transmitter(socket, i % 3, 0);
+                transmitter.TimeOutEvent += packet => i % 2 == 0;
+                transmitter.Transmit(Packet(ChatPacketType.Text_V2, 1));
+                transmitter.Transmit(Packet(ChatPacketType.Text_V2, 2));
+                Thread.SpinWait(i % 1000);
+                transmitter.ResponseRecieve(Packet(ChatPacketType.Acknowledgement, 1));
+                transmitter.Dispose();
+            }
             // the transmitter raised both while its timer callback still runs; let it finish before UnInitialize disposes it
             Thread.Sleep(300);
         }

@@ -205,6 +205,7 @@ using System;using System.Diagnostics.CodeAnalysis;using System.Globalization;us
                     {
                         mListeningSocket.Close();
                         mListeningSocket = null;
+                        mIsLocalConfigure = false;
                     }
 
                     message = ChatServerErrorMessage.Suceed;
@@ -239,6 +240,12 @@ using System;using System.Diagnostics.CodeAnalysis;using System.Globalization;us
                         throw;
                     }
                 }
+            }
+            else if (mListeningSocket != null)
+            {
+                mListeningSocket.Close();
+                mListeningSocket = null;
+                mIsLocalConfigure = false;
             }
             return message;
         }
@@ -320,6 +327,7 @@ using System;using System.Diagnostics.CodeAnalysis;using System.Globalization;us
                     }
                 }
             }
+            abortExp = abortExp && mThreadIsActive;
             mServerStarted = false;
 
             mSocketThreadResetEvent.Set();

@@ -211,7 +211,7 @@ using TALVINIX.Shared.ChatEngine;namespace TALVINIX.Shared.ChatEngine{    using 
                     StringBuilder logText = new StringBuilder();
                     logText.AppendFormat(mCultureInfo, "[ChatEngine] F:Dispatcher::DispatchPacket M: IP-{0} PortNo-{1} Type-{2} ByPass-{3}, MainConnection-{4} TID-{5} ServerIP-{6} SPort-{7}",
                         inPacket.mDestIPAddress, inPacket.mPortNumber, inPacket.mChatMessage.mType, inBypass, inMainConnection,
-                        inPacket.mChatMessage.mTransactionID, inPacket.mServerIPAddress, inPacket.mPortNumber);
+                        inPacket.mChatMessage.mTransactionID, inPacket.mServerIPAddress, inPacket.mSendingPortNumber);
                     mLoggingInstance.Logging(LogLevel.DEBUG, logText.ToString());
                 }
 
@@ -238,10 +238,13 @@ using TALVINIX.Shared.ChatEngine;namespace TALVINIX.Shared.ChatEngine{    using 
                         transmitterID = lTransmitterID + ";" + inPacket.mServerIPAddress;
                     }
 
-                    if (collection.ContainsKey(transmitterID))
+                    lock (collection.SyncRoot)
                     {
-                        Transmitter lTransmitterInst = (Transmitter)collection[transmitterID];
-                        result = lTransmitterInst.Transmit(inPacket);
+                        if (collection.ContainsKey(transmitterID))
+                        {
+                            Transmitter lTransmitterInst = (Transmitter)collection[transmitterID];
+                            result = lTransmitterInst.Transmit(inPacket);
+                        }
                     }
                 }
             }
@@ -276,10 +279,13 @@ using TALVINIX.Shared.ChatEngine;namespace TALVINIX.Shared.ChatEngine{    using 
                     transmitterID = inExtension + ";" + inIPAddress;
                 }
 
-                if (collection.ContainsKey(transmitterID))
+                lock (collection.SyncRoot)
                 {
-                    Transmitter lTransmitterInst = (Transmitter)collection[transmitterID];
-                    transactionID = lTransmitterInst.TransactionID;
+                    if (collection.ContainsKey(transmitterID))
+                    {
+                        Transmitter lTransmitterInst = (Transmitter)collection[transmitterID];
+                        transactionID = lTransmitterInst.TransactionID;
+                    }
                 }
             }
             return transactionID;
@@ -359,10 +365,13 @@ using TALVINIX.Shared.ChatEngine;namespace TALVINIX.Shared.ChatEngine{    using 
                     transmitterID1 = transmitterID + ";" + inPacket.mServerIPAddress;
                 }
 
-                if (collection.ContainsKey(transmitterID1))
+                lock (collection.SyncRoot)
                 {
-                    Transmitter lTransmitterInst = (Transmitter)collection[transmitterID1];
-                    lTransmitterInst.ResponseRecieve(inPacket);
+                    if (collection.ContainsKey(transmitterID1))
+                    {
+                        Transmitter lTransmitterInst = (Transmitter)collection[transmitterID1];
+                        lTransmitterInst.ResponseRecieve(inPacket);
+                    }
                 }
             }
         }

@@ -779,6 +779,7 @@ namespace TALVINIX.Shared.ChatEngine
                     mLoggingInstance.Logging(LogLevel.DEBUG, "[ChatEngine] F:ChatController::UserLogout M:Enter");
                 }
 
+                lock (mConnectionCloseObject)
                 lock (mChatListObject)
                 {
                     if (tChatList.ContainsKey(tKeyValue))
@@ -1752,7 +1753,10 @@ namespace TALVINIX.Shared.ChatEngine
                             bool tExist = CheckChatSessionExits(tSessionInfo.mIPAddress, tSessionInfo.mExtensionNumber, tSessionInfo.mPortNumber, tSessionInfo.mServerIPAddress);
                             if (!tExist)
                             {
-                                mTotalList.Add(tSessionInfo);
+                                lock (mTotalList)
+                                {
+                                    mTotalList.Add(tSessionInfo);
+                                }
                             }
                             mDispatcher.PrepareConnection(inMessage.mExtensionNumber, !tOtherPBX, inMessage.mServerIPAddress);
                             mDispatcher.SetRetransmissionMode(inMessage.mExtensionNumber, !tLegacyCall, !tOtherPBX, inMessage.mServerIPAddress);
@@ -1772,7 +1776,10 @@ namespace TALVINIX.Shared.ChatEngine
                         tChatList[tKeyValue].mPortNumber = inMessage.mPortNumber;
                         if (!CheckChatSessionExits(inIPAddress, inMessage.mExtensionNumber, inMessage.mPortNumber, inMessage.mServerIPAddress))
                         {
-                            mTotalList.Add(tChatList[tKeyValue]);
+                            lock (mTotalList)
+                            {
+                                mTotalList.Add(tChatList[tKeyValue]);
+                            }
                         }
                     }
                     else

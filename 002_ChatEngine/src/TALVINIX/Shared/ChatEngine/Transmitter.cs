@@ -68,14 +68,17 @@ namespace TALVINIX.Shared.ChatEngine
         {
             get
             {
-                Interlocked.Increment(ref mTransactionID);
-
-                if (mTransactionID > TRANSACTION_ID_BOUNDRY)
+                lock (mTransmitterObject)
                 {
-                    mTransactionID = 1;
-                }
+                    Interlocked.Increment(ref mTransactionID);
 
-                return mTransactionID;
+                    if (mTransactionID > TRANSACTION_ID_BOUNDRY)
+                    {
+                        mTransactionID = 1;
+                    }
+
+                    return mTransactionID;
+                }
             }
             set
             {
@@ -167,16 +170,18 @@ namespace TALVINIX.Shared.ChatEngine
 
             if (mRetransmitterMode)
             {
-
-                if (mPacketQueue.Count == 0)
+                lock (mPacketQueue.SyncRoot)
                 {
-                    AddItemToQueue(inPacketInfo);
-                    //------send only for that case where hadnt framed any packet
-                    mReturn = StartTransmission();
-                }
-                else
-                {
-                    AddItemToQueue(inPacketInfo);
+                    if (mPacketQueue.Count == 0)
+                    {
+                        AddItemToQueue(inPacketInfo);
+                        //------send only for that case where hadnt framed any packet
+                        mReturn = StartTransmission();
+                    }
+                    else
+                    {
+                        AddItemToQueue(inPacketInfo);
+                    }
                 }
             }
             else
@@ -212,48 +217,51 @@ namespace TALVINIX.Shared.ChatEngine
             //------is a very generic with this understanding we removing the first item from the queue
 
             //--------KILL Transction
-            if (mPacketQueue.Count > 0)
+            lock (mPacketQueue.SyncRoot)
             {
-                PacketInfo mQueueTopItemInfo = (PacketInfo)mPacketQueue.Peek();
-
-                //--------------------RESPONSE SHOULD CONTAIN A VALID TRANSACTION ID----------------------
-                if ((inPacketInfo.mChatMessage.mType == ChatPacketType.ConectionOk) || (inPacketInfo.mChatMessage.mType == ChatPacketType.ExistMaxChatSession) || (inPacketInfo.mChatMessage.mType == ChatPacketType.NotSupportedOtherServerChat))
+                if (mPacketQueue.Count > 0)
                 {
-                    //--- Request Transaciton Only can unlock the top of the queue
-                    if (mQueueTopItemInfo.mChatMessage.mType == ChatPacketType.ConnectionRequest)
+                    PacketInfo mQueueTopItemInfo = (PacketInfo)mPacketQueue.Peek();
+
+                    //--------------------RESPONSE SHOULD CONTAIN A VALID TRANSACTION ID----------------------
+                    if ((inPacketInfo.mChatMessage.mType == ChatPacketType.ConectionOk) || (inPacketInfo.mChatMessage.mType == ChatPacketType.ExistMaxChatSession) || (inPacketInfo.mChatMessage.mType == ChatPacketType.NotSupportedOtherServerChat))
                     {
-                        ResetRetransmitionTimer();
-
-                        RemoveItemFromQueue();
-
-                        //-----OnlyConection ok , should start 
-                        if (inPacketInfo.mChatMessage.mType == ChatPacketType.ConectionOk)
+                        //--- Request Transaciton Only can unlock the top of the queue
+                        if (mQueueTopItemInfo.mChatMessage.mType == ChatPacketType.ConnectionRequest)
                         {
-                            if (mRetransmitterMode)
-                            {
-                                StartTransmission();
-                            }
+                            ResetRetransmitionTimer();
 
+                            RemoveItemFromQueue();
+
+                            //-----OnlyConection ok , should start 
+                            if (inPacketInfo.mChatMessage.mType == ChatPacketType.ConectionOk)
+                            {
+                                if (mRetransmitterMode)
+                                {
+                                    StartTransmission();
+                                }
+
+                                else
+                                {
+                                    ClearAllPendingPacket();
+                                }
+                            }
                             else
                             {
-                                ClearAllPendingPacket();
+                                TimeOutAllPakcet();
+
+                                ResetTransmitter();
                             }
                         }
-                        else
-                        {
-                            TimeOutAllPakcet();
-
-                            ResetTransmitter();
-                        }
                     }
-                }
-                else if ((inPacketInfo.mChatMessage.mType == ChatPacketType.Acknowledgement) &&
-                    (mQueueTopItemInfo.mChatMessage.mTransactionID == inPacketInfo.mChatMessage.mTransactionID))
-                {
-                    ResetRetransmitionTimer();
-                    RemoveItemFromQueue();
+                    else if ((inPacketInfo.mChatMessage.mType == ChatPacketType.Acknowledgement) &&
+                        (mQueueTopItemInfo.mChatMessage.mTransactionID == inPacketInfo.mChatMessage.mTransactionID))
+                    {
+                        ResetRetransmitionTimer();
+                        RemoveItemFromQueue();
 
-                    StartTransmission();
+                        StartTransmission();
+                    }
                 }
             }
         }
@@ -310,7 +318,10 @@ namespace TALVINIX.Shared.ChatEngine
                 lock (mTransmitterObject)
                 {
                     //--------after the change period and interval change to do not repeat it self
-                    mRetransmitTimer.Change(mRetranmisionTimer, Timeout.Infinite);
+                    if (!mShuttingdown)
+                    {
+                        mRetransmitTimer.Change(mRetranmisionTimer, Timeout.Infinite);
+                    }
                 }
             }
         }
@@ -322,7 +333,10 @@ namespace TALVINIX.Shared.ChatEngine
                 lock (mTransmitterObject)
                 {
                     mRetransmitCounter = 0;
-                    mRetransmitTimer.Change(Timeout.Infinite, Timeout.Infinite);
+                    if (!mShuttingdown)
+                    {
+                        mRetransmitTimer.Change(Timeout.Infinite, Timeout.Infinite);
+                    }
                 }
             }
         }
@@ -337,13 +351,24 @@ namespace TALVINIX.Shared.ChatEngine
                 {
                     mRetransmitCounter = 0;
 
-                    if (mPacketQueue.Count > 0)
+                    PacketInfo tPacketInfo = new PacketInfo();
+                    bool tTimedOut = false;
+
+                    lock (mPacketQueue.SyncRoot)
                     {
-                        //----------remove the top item first and then see wether the need of retranmission is false.
-                        PacketInfo tPacketInfo = (PacketInfo)mPacketQueue.Peek();
+                        if (mPacketQueue.Count > 0)
+                        {
+                            //----------remove the top item first and then see wether the need of retranmission is false.
+                            tPacketInfo = (PacketInfo)mPacketQueue.Peek();
 
-                        RemoveItemFromQueue();
+                            RemoveItemFromQueue();
 
+                            tTimedOut = true;
+                        }
+                    }
+
+                    if (tTimedOut)
+                    {
                         bool tNeedRetransmission = true;
 
                         //----one who raised the event need to say wether retransmission really needed
@@ -383,33 +408,36 @@ namespace TALVINIX.Shared.ChatEngine
             bool tReturn = false;
 
 
-            if ((mSocketInstance != null) && (mPacketQueue.Count > 0))
+            lock (mPacketQueue.SyncRoot)
             {
-                //------------------check the first packet in the queue
-                PacketInfo tPacketInfo = (PacketInfo)mPacketQueue.Peek();
-
-                if (mLoggingInstance != null)
+                if ((mSocketInstance != null) && (mPacketQueue.Count > 0))
                 {
-                    StringBuilder mLogMessageBuilder = new StringBuilder();
+                    //------------------check the first packet in the queue
+                    PacketInfo tPacketInfo = (PacketInfo)mPacketQueue.Peek();
 
-                    mLogMessageBuilder.AppendFormat(mCultureInfo, "[ChatEngine] F:Transmitter::StartTransmission M:IP-{0} PortNumber-{1} Ext-{2} TID-{3} Type-{4} Msg-{5}",
-                        tPacketInfo.mDestIPAddress,
-                        tPacketInfo.mPortNumber,
-                        tPacketInfo.mChatMessage.mExtensionNumber,
-                        tPacketInfo.mChatMessage.mTransactionID,
-                        tPacketInfo.mChatMessage.mType,
-                        tPacketInfo.mChatMessage.mMessage
-                        );
-                    mLoggingInstance.Logging(LogLevel.DEBUG, mLogMessageBuilder.ToString());
+                    if (mLoggingInstance != null)
+                    {
+                        StringBuilder mLogMessageBuilder = new StringBuilder();
 
-                }
-                //-------sends the packet 
-                tReturn = mSocketInstance.SendMessage(tPacketInfo.mDestIPAddress, tPacketInfo.mPortNumber, tPacketInfo.mData);
+                        mLogMessageBuilder.AppendFormat(mCultureInfo, "[ChatEngine] F:Transmitter::StartTransmission M:IP-{0} PortNumber-{1} Ext-{2} TID-{3} Type-{4} Msg-{5}",
+                            tPacketInfo.mDestIPAddress,
+                            tPacketInfo.mPortNumber,
+                            tPacketInfo.mChatMessage.mExtensionNumber,
+                            tPacketInfo.mChatMessage.mTransactionID,
+                            tPacketInfo.mChatMessage.mType,
+                            tPacketInfo.mChatMessage.mMessage
+                            );
+                        mLoggingInstance.Logging(LogLevel.DEBUG, mLogMessageBuilder.ToString());
 
-                //-------if transmission successful start the time out
-                if (tReturn)
-                {
-                    StartRetransmitionTimer();
+                    }
+                    //-------sends the packet 
+                    tReturn = mSocketInstance.SendMessage(tPacketInfo.mDestIPAddress, tPacketInfo.mPortNumber, tPacketInfo.mData);
+
+                    //-------if transmission successful start the time out
+                    if (tReturn)
+                    {
+                        StartRetransmitionTimer();
+                    }
                 }
             }
             return tReturn;
