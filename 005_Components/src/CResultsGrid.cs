@@ -70,7 +70,7 @@ namespace Components
 			{
 				if(PresenceStatusCellMouseClick != null)
 				{
-					this.PresenceStatusCellMouseClick((object)this, e);                    
+					this.PresenceStatusCellMouseClick(this, e);                    
 				}
 				return;
 			}

@@ -1018,12 +1018,12 @@ namespace Components.CCustomTabControl
                         {
                             PreviousTab = TabPropertiesList[iCurrentTabIndex];
                         }
-                        SetToSmallMode((int)iCurrentTabIndex);
+                        SetToSmallMode(iCurrentTabIndex);
                     }
                     // The Tag is unboxed directly, so it must hold an int, which UpdateControls
                     // ensures.
                     iCurrentTabIndex = (int)tab.Tag;
-                    SetToLargeMode((int)iCurrentTabIndex);
+                    SetToLargeMode(iCurrentTabIndex);
 
                     if (Tab_Clicked != null)
                         Tab_Clicked(this, new EventArgs());

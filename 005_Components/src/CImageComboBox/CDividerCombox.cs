@@ -208,7 +208,7 @@ namespace Components.CImageComboBox
 		        // the whole control is disabled and black text otherwise. A disabled entry stays
 		        // grey even when highlighted; only an enabled, selected entry uses the highlight
 		        // text brush over the background DrawBackground painted.
-		        if(((uint)e.State & (uint)DrawItemState.Selected ) != (uint)DrawItemState.Selected || bIsDisabled)
+		        if((e.State & DrawItemState.Selected) != DrawItemState.Selected || bIsDisabled)
 		        {
 		            if( this.Enabled )
 		            {

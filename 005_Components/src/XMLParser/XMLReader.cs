@@ -90,7 +90,7 @@ namespace Components.XMLParser
                 writerStreamWriter.AutoFlush = true;
                 using(readerStreamReader = new StreamReader(strTempFileName))
                 {
-                    for (long lineNo = 0; lineNo < (long)(iLineNumber - 1); lineNo++)
+                    for (long lineNo = 0; lineNo < iLineNumber - 1; lineNo++)
                     {
                         strContent = readerStreamReader.ReadLine();
                         writerStreamWriter.WriteLine(strContent);
