@@ -74,8 +74,7 @@ namespace Components.CContactList
 
         protected override void OnDrawItem(DrawListViewItemEventArgs e)
         {
-            View currentView = this.View;
-            if (currentView == View.LargeIcon)
+            if (this.View == View.LargeIcon)
             {
                 OwnerDrawLargeIconContact(e);
             }

@@ -173,9 +173,7 @@ namespace Components.CCustomItems
                 }
                 else
                 {
-                    Point locationCell =
-                        cellBounds.Location;
-                    setImageX = locationCell.X + (int)sizeNeeded.Width + 10;
+                    setImageX = cellBounds.Location.X + (int)sizeNeeded.Width + 10;
                 }
 
                 graphics.DrawImageUnscaled(Image, setImageX, cellBounds.Location.Y + 3);

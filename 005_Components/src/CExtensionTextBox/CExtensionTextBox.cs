@@ -207,10 +207,8 @@ namespace Components.CExtensionTextBox
                 // checking wether the whole string is valid
                 string result  = null;
                 string charVal = "0123456789";
-                char ch ;
-                foreach (char s in text)
+                foreach (char ch in text)
                 {
-                    ch = s;
                     if (charVal.Contains(ch.ToString()))
                     {
                         result += ch;

@@ -40,10 +40,9 @@ namespace Components.CKeyAssignTextBox {
             // ProcessCmdKey sees key-down messages before the control handles them.
             if (msg.Msg == WM_KEYDOWN || msg.Msg == WM_SYSKEYDOWN)
             {
-                Keys key = (Keys)(keyData);
                 // keyData includes modifier bits, so only an unmodified Delete matches. After
                 // clearing the text, the base method still runs.
-                switch (key)
+                switch (keyData)
                 {
                     case Keys.Delete:
                         Text = "";

@@ -52,13 +52,11 @@ namespace Components.CSVParser
             FileStream fStream = new System.IO.FileStream(path, System.IO.FileMode.Open,
                                                            System.IO.FileAccess.Read, System.IO.FileShare.None);            
             StreamReader sReader = new System.IO.StreamReader(fStream, System.Text.Encoding.UTF8);
-            string strReadLine;
             try
             {
                 if (fileInfo.Exists)
                 {
-                    strReadLine = sReader.ReadToEnd();
-                    m_stream = new StringReader(strReadLine);
+                    m_stream = new StringReader(sReader.ReadToEnd());
                     // Passing true keeps the row number off the header row.
                     m_row = GetCSVNextRow(true);
                 }

@@ -97,13 +97,12 @@ namespace Components.CSVParser
             // Writes nothing for null, but the caller still writes the separator, so the field
             // comes out empty.
             if (item == null) return;
-            String pitem = item;
             // Quotes the item when forced or when it holds a quote, comma, LF or CR, doubling
             // inner quotes; e.g. say "hi" becomes "say ""hi""".
-            if (quoteall || pitem.IndexOfAny("\",\x0A\x0D".ToCharArray()) > -1)
-                stream.Write("\"" + pitem.Replace("\"", "\"\"") + "\"");
+            if (quoteall || item.IndexOfAny("\",\x0A\x0D".ToCharArray()) > -1)
+                stream.Write("\"" + item.Replace("\"", "\"\"") + "\"");
             else
-                stream.Write(pitem);
+                stream.Write(item);
         }
         #endregion
     }
