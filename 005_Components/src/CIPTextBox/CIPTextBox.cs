@@ -199,11 +199,11 @@ namespace Components.CIPTextBox
             this.txtField2.TabIndex = 1;
             this.txtField2.TabStop = false;
             this.txtField2.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.txtField2.Leave += new System.EventHandler(this.Leave);
-            this.txtField2.KeyUp += new System.Windows.Forms.KeyEventHandler(this.KeyUp);
-            this.txtField2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.KeyPress);
+            this.txtField2.Leave += new System.EventHandler(this.txtField_Leave);
+            this.txtField2.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtField_KeyUp);
+            this.txtField2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtField_KeyPress);
             this.txtField2.TextChanged += new System.EventHandler(this.txtField_TextChanged);
-            this.txtField2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.KeyDown);
+            this.txtField2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtField_KeyDown);
             // 
             // txtField3
             // 
@@ -215,11 +215,11 @@ namespace Components.CIPTextBox
             this.txtField3.TabIndex = 2;
             this.txtField3.TabStop = false;
             this.txtField3.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.txtField3.Leave += new System.EventHandler(this.Leave);
-            this.txtField3.KeyUp += new System.Windows.Forms.KeyEventHandler(this.KeyUp);
-            this.txtField3.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.KeyPress);
+            this.txtField3.Leave += new System.EventHandler(this.txtField_Leave);
+            this.txtField3.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtField_KeyUp);
+            this.txtField3.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtField_KeyPress);
             this.txtField3.TextChanged += new System.EventHandler(this.txtField_TextChanged);
-            this.txtField3.KeyDown += new System.Windows.Forms.KeyEventHandler(this.KeyDown);
+            this.txtField3.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtField_KeyDown);
             // 
             // txtField4
             // 
@@ -231,11 +231,11 @@ namespace Components.CIPTextBox
             this.txtField4.TabIndex = 3;
             this.txtField4.TabStop = false;
             this.txtField4.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.txtField4.Leave += new System.EventHandler(this.Leave);
-            this.txtField4.KeyUp += new System.Windows.Forms.KeyEventHandler(this.KeyUp);
-            this.txtField4.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.KeyPress);
+            this.txtField4.Leave += new System.EventHandler(this.txtField_Leave);
+            this.txtField4.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtField_KeyUp);
+            this.txtField4.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtField_KeyPress);
             this.txtField4.TextChanged += new System.EventHandler(this.txtField_TextChanged);
-            this.txtField4.KeyDown += new System.Windows.Forms.KeyEventHandler(this.KeyDown);
+            this.txtField4.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtField_KeyDown);
             // 
             // txtField1
             // 
@@ -246,11 +246,11 @@ namespace Components.CIPTextBox
             this.txtField1.Size = new System.Drawing.Size(31, 14);
             this.txtField1.TabIndex = 0;
             this.txtField1.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.txtField1.Leave += new System.EventHandler(this.Leave);
-            this.txtField1.KeyUp += new System.Windows.Forms.KeyEventHandler(this.KeyUp);
-            this.txtField1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.KeyPress);
+            this.txtField1.Leave += new System.EventHandler(this.txtField_Leave);
+            this.txtField1.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtField_KeyUp);
+            this.txtField1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtField_KeyPress);
             this.txtField1.TextChanged += new System.EventHandler(this.txtField_TextChanged);
-            this.txtField1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.KeyDown);
+            this.txtField1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtField_KeyDown);
             // 
             // CIPTextBox
             // 
@@ -279,7 +279,7 @@ namespace Components.CIPTextBox
         private void txtField_TextChanged(object sender, EventArgs e)
         {
             // Fires for every change in any field, including changes made by the Text setter and
-            // by the clamping in Leave and KeyUp.
+            // by the clamping in txtField_Leave and txtField_KeyUp.
             if (m_OnIPTextChanged != null)
                 m_OnIPTextChanged(this, new EventArgs());
         }
@@ -373,7 +373,7 @@ namespace Components.CIPTextBox
         /// advances focus only when the current part is valid and nothing is selected: typing "19"
         /// then '.' moves to field2 with its text selected.
         /// </summary>
-        private void KeyPress(object sender, KeyPressEventArgs e)
+        private void txtField_KeyPress(object sender, KeyPressEventArgs e)
         {
             string valids = "0123456789";
             if (valids.Contains(e.KeyChar.ToString()) || char.IsControl(e.KeyChar) || e.KeyChar == '.')
@@ -410,7 +410,7 @@ namespace Components.CIPTextBox
         /// Key values 37 (Left) and 40 (Down) with the caret at 0 go back a field. Values 38 (Up)
         /// and 39 (Right) with the caret at the end go forward.
         /// </summary>
-        private void KeyDown(object sender, KeyEventArgs e)
+        private void txtField_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyValue == 37 || e.KeyValue == 40)
             {
@@ -433,7 +433,7 @@ namespace Components.CIPTextBox
         /// Blank fields are left alone. A non-empty invalid part triggers a warning, gets clamped,
         /// and keeps focus, so the user cannot leave it out of range.
         /// </summary>
-        private void Leave(object sender, EventArgs e)
+        private void txtField_Leave(object sender, EventArgs e)
         {
             if (IsIPValid((TextBox)sender) == false && ((TextBox)sender).TextLength != 0)
             {
@@ -465,7 +465,7 @@ namespace Components.CIPTextBox
         /// Runs after the third character is typed, because MaxLength is 3 and the caret is then at
         /// 3.
         /// </summary>
-        private void KeyUp(object sender, KeyEventArgs e)
+        private void txtField_KeyUp(object sender, KeyEventArgs e)
         {
             if (((TextBox)sender).SelectionStart == 3)
             {
