@@ -152,7 +152,7 @@ namespace Components.CSVParser
             ArrayList columnValues = new ArrayList();
             // Incremented on every call, so skipped rows still take a number.
             rowIndex++;
-            string iIndex = rowIndex.ToString();
+            string strRowIndex = rowIndex.ToString();
             while (true)
             {
                 string word = GetNextword();
@@ -166,7 +166,7 @@ namespace Components.CSVParser
                     {
                         if (!GetColumnHeader)
                         {
-                            columnValues.Add(iIndex);
+                            columnValues.Add(strRowIndex);
                         }
                         return (string[])columnValues.ToArray(typeof(string));
                     }
@@ -268,7 +268,7 @@ namespace Components.CSVParser
         /// True consumes the character; false only peeks. At end of input it returns '\0' and sets
         /// m_EndOfSentence, which stays set.
         /// </summary>
-        char GetNextChar(bool newWord)
+        char GetNextChar(bool consume)
         {
             if (m_position >= m_length)
             {                
@@ -280,7 +280,7 @@ namespace Components.CSVParser
                 }
                 m_position = 0;              
             }
-            if (newWord)
+            if (consume)
             {
                 return m_buffer[m_position++];
             }

@@ -15,7 +15,7 @@ namespace Components.XMLParser
         private const string CDATA_START     = "<![CDATA[";
         private const string CDATA_END       = "]]>";
         private const string ROW_INDEX       = "Excel Row Index";
-        private const string ROW_INDEX_REGEX = "ss:Index";
+        private const string ROW_INDEX_ATTRIBUTE = "ss:Index";
         #endregion
 
         #region Variables
@@ -54,7 +54,7 @@ namespace Components.XMLParser
                 for (int j = 0; j < attributes.Count; ++j)
                 {
                     XmlAttribute attr = attributes[j];
-                    if (attr != null && ROW_INDEX_REGEX.Equals(attr.Name))
+                    if (attr != null && ROW_INDEX_ATTRIBUTE.Equals(attr.Name))
                     {
                         Int32.TryParse(attr.Value, out index);
                         break;
@@ -266,7 +266,7 @@ namespace Components.XMLParser
                     for (int i = 1; i < nodeList.Count; i++)
                     {
                         DataRow dRow = dTableTemp.NewRow();
-                        bool bolInsert = true;
+                        bool bAllEmpty = true;
                         int j = 0;
                         for (int k = 0; k < dTableTemp.Columns.Count; k++)
                         {
@@ -293,7 +293,7 @@ namespace Components.XMLParser
                                     for (int l = 0; l < attrColl.Count; ++l)
                                     {
                                         XmlAttribute attr = attrColl[l];
-                                        if (attr != null && ROW_INDEX_REGEX.Equals(attr.Name))
+                                        if (attr != null && ROW_INDEX_ATTRIBUTE.Equals(attr.Name))
                                         {
                                             if (Convert.ToInt32(attr.Value) - 1 == k)
                                             {
@@ -320,7 +320,7 @@ namespace Components.XMLParser
                         {
                             if (!string.IsNullOrEmpty(dRow[k].ToString()))
                             {
-                                bolInsert = false;
+                                bAllEmpty = false;
                                 break;
                             }
                         }
@@ -339,7 +339,7 @@ namespace Components.XMLParser
                         }
 
                         //Add row
-                        if (!bolInsert) dTableTemp.Rows.Add(dRow);
+                        if (!bAllEmpty) dTableTemp.Rows.Add(dRow);
                     }//for i
                     dTableTemp.AcceptChanges();
                 }
