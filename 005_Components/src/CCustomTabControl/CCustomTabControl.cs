@@ -193,7 +193,7 @@ namespace Components.CCustomTabControl
         {
             // Height of the scroll buttons; the hidden bar fills the rest of the control height
             // beneath them.
-            int buttonHeight1 = 20;
+            int scrollButtonHeight = 20;
             try
             {
                 // Layout is suspended so the many adds and size changes do not each trigger a
@@ -208,7 +208,7 @@ namespace Components.CCustomTabControl
                     HiddenBar.Name = "HiddenBar";
                     // 56 pixels wide matches the four 14-pixel scroll buttons, so the bar fills
                     // the space under them; it is shown and hidden together with them.
-                    HiddenBar.Size = new Size(56, (this.Height - buttonHeight1));
+                    HiddenBar.Size = new Size(56, (this.Height - scrollButtonHeight));
                     HiddenBar.BackColor = Color.FromArgb(235, 235, 235);
                     HiddenBar.Visible = false;
                     this.Controls.Add(HiddenBar);
@@ -276,7 +276,7 @@ namespace Components.CCustomTabControl
                 {
                     ToLastTabScrollButton = new PictureBox();
                     ToLastTabScrollButton.Name = "ToLastTabScrollButton";
-                    ToLastTabScrollButton.Size = new Size(14, buttonHeight1);
+                    ToLastTabScrollButton.Size = new Size(14, scrollButtonHeight);
                     ToLastTabScrollButton.BackgroundImage = global::Components.Properties.Resources.img_To_Last_Page_Normal;
                     ToLastTabScrollButton.BackgroundImageLayout = ImageLayout.Stretch;
                     ToLastTabScrollButton.MouseDown += new MouseEventHandler(ToLastTabScrollButton_MouseDown);
@@ -300,7 +300,7 @@ namespace Components.CCustomTabControl
                 {
                     ToNextButton = new PictureBox();
                     ToNextButton.Name = "ToNextButton";
-                    ToNextButton.Size = new Size(14, buttonHeight1);
+                    ToNextButton.Size = new Size(14, scrollButtonHeight);
                     ToNextButton.BackgroundImage = global::Components.Properties.Resources.img_To_Next_Page_Normal;
                     ToNextButton.BackgroundImageLayout = ImageLayout.Stretch;
                     ToNextButton.MouseDown += new MouseEventHandler(ToNextButton_MouseDown);
@@ -321,7 +321,7 @@ namespace Components.CCustomTabControl
                 {
                     ToPreviousButton = new PictureBox();
                     ToPreviousButton.Name = "ToPreviousButton";
-                    ToPreviousButton.Size = new Size(14, buttonHeight1);
+                    ToPreviousButton.Size = new Size(14, scrollButtonHeight);
                     ToPreviousButton.BackgroundImage = global::Components.Properties.Resources.img_To_Previous_Page_Normal;
                     ToPreviousButton.BackgroundImageLayout = ImageLayout.Stretch;
                     ToPreviousButton.MouseDown += new MouseEventHandler(ToPreviousButton_MouseDown);
@@ -342,7 +342,7 @@ namespace Components.CCustomTabControl
                 {
                     ToFirstTabScrollButton = new PictureBox();
                     ToFirstTabScrollButton.Name = "ToFirstTabScrollButton";
-                    ToFirstTabScrollButton.Size = new Size(14, buttonHeight1);
+                    ToFirstTabScrollButton.Size = new Size(14, scrollButtonHeight);
                     ToFirstTabScrollButton.BackgroundImage = global::Components.Properties.Resources.img_To_First_Page_Normal;
                     ToFirstTabScrollButton.BackgroundImageLayout = ImageLayout.Stretch;
                     ToFirstTabScrollButton.MouseDown += new MouseEventHandler(ToFirstTabScrollButton_MouseDown);
@@ -600,7 +600,7 @@ namespace Components.CCustomTabControl
         {
             // Places every tab from left to right, shifted left by the pixel offset of the scroll
             // position, and gives the selected tab its large look and the highlight.
-            int iIndex = 0;
+            int iScrollOffset = 0;
             int iLocationX = 0;
             int iSpecialFunctionButtonWidth = CalSpecialFunctionButtonWidth();
             try
@@ -617,7 +617,7 @@ namespace Components.CCustomTabControl
                     // buttons and 20 of function button gives an overflow of 132, so position 1850
                     // shifts the tabs 66 pixels and MAX shifts them 132. Multiplying before
                     // dividing keeps the integer result precise.
-                    iIndex = (iScrollBarLocation * (TotalLengthOfTabs() + 1 - this.Width + CalScrollBarWidth() + iSpecialFunctionButtonWidth) / MAX);
+                    iScrollOffset = (iScrollBarLocation * (TotalLengthOfTabs() + 1 - this.Width + CalScrollBarWidth() + iSpecialFunctionButtonWidth) / MAX);
                     foreach (Button tab in TabControl)
                     {
                         // The Tag is compared by parsing its text, so every button needs a Tag;
@@ -629,7 +629,7 @@ namespace Components.CCustomTabControl
                             // The selected tab takes the full height and sits one pixel from the
                             // top, while the others keep the shorter size they were given and sit
                             // two pixels down.
-                            tab.Location = new Point(m_xLoc - iIndex + iLocationX, m_yLoc + 1);
+                            tab.Location = new Point(m_xLoc - iScrollOffset + iLocationX, m_yLoc + 1);
                             HightLight.Size = new Size(tab.Size.Width - 4, 6);
                             HightLight.Location = new Point(tab.Location.X + 2, this.Height - 4);
                         }
@@ -638,7 +638,7 @@ namespace Components.CCustomTabControl
                             // Removes a selected look left on a previously selected tab; its size
                             // is not changed here.
                             tab.BackgroundImage = null;
-                            tab.Location = new Point(m_xLoc - iIndex + iLocationX, m_yLoc + 2);
+                            tab.Location = new Point(m_xLoc - iScrollOffset + iLocationX, m_yLoc + 2);
                         }
                         // Steps by width - 1, so neighbours overlap by one pixel;
                         // TotalLengthOfTabs and CalTabLocation use the same step.
@@ -684,8 +684,8 @@ namespace Components.CCustomTabControl
         /// Change ImageButton of ScrollButton.
         /// </summary>
         /// <param name="bFirstTimeShowAll"></param>
-        /// <param name="bResetSrcollBarImage"></param>
-        private void VisibleAllScrollBarAndButton(bool bFirstTimeShowAll, int bResetSrcollBarImage)
+        /// <param name="iResetScrollBarImage"></param>
+        private void VisibleAllScrollBarAndButton(bool bFirstTimeShowAll, int iResetScrollBarImage)
         {
             // bFirstTimeShowAll shows the four buttons and the hidden bar; false only refreshes
             // the images. When the position is strictly between 0 and MAX, the integer names one
@@ -728,7 +728,7 @@ namespace Components.CCustomTabControl
                 }
                 else
                 {
-                    switch (bResetSrcollBarImage)
+                    switch (iResetScrollBarImage)
                     {
                         case 1:
                             ToFirstTabScrollButton.BackgroundImage =
