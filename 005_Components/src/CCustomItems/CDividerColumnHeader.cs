@@ -71,27 +71,27 @@ namespace Components.CCustomItems
 
             Point start = new Point();
             Point end = new Point();
-            Point texttStart = new Point();
-            Point textEnd = new Point();
+            Point text1Location = new Point();
+            Point text2Location = new Point();
             switch (this.dividerDirection)
             {
                 case DividerDirection.TopLeft2BottomRight:
                     start = new Point(cellBounds.Left, cellBounds.Top);
                     end = new Point(cellBounds.Right, cellBounds.Bottom - 2);
-                    texttStart = new Point(cellBounds.Left + 2, cellBounds.Top + (cellBounds.Bottom - cellBounds.Top) / 2);
-                    textEnd = new Point(cellBounds.Left + (cellBounds.Right - cellBounds.Left) / 2, cellBounds.Top + 2);
+                    text1Location = new Point(cellBounds.Left + 2, cellBounds.Top + (cellBounds.Bottom - cellBounds.Top) / 2);
+                    text2Location = new Point(cellBounds.Left + (cellBounds.Right - cellBounds.Left) / 2, cellBounds.Top + 2);
                     break;
                 case DividerDirection.BottomLeft2TopRight:
                     start = new Point(cellBounds.Left, cellBounds.Bottom - 2);
                     end = new Point(cellBounds.Right, cellBounds.Top);
-                    texttStart = new Point(cellBounds.Left + 2, cellBounds.Top + 2);
-                    textEnd = new Point(cellBounds.Left + (cellBounds.Right - cellBounds.Left) / 2, cellBounds.Top + (cellBounds.Bottom - cellBounds.Top) / 2);
+                    text1Location = new Point(cellBounds.Left + 2, cellBounds.Top + 2);
+                    text2Location = new Point(cellBounds.Left + (cellBounds.Right - cellBounds.Left) / 2, cellBounds.Top + (cellBounds.Bottom - cellBounds.Top) / 2);
                     break;
             }
 
             graphics.DrawLine(Pens.Silver, start, end);
-            graphics.DrawString(this.text1, cellStyle.Font, Brushes.Black, texttStart);
-            graphics.DrawString(this.text2, cellStyle.Font, Brushes.Black, textEnd);
+            graphics.DrawString(this.text1, cellStyle.Font, Brushes.Black, text1Location);
+            graphics.DrawString(this.text2, cellStyle.Font, Brushes.Black, text2Location);
 
             //도착지의 width가 부족한 경우 이벤트 발생
             if (graphics.MeasureString(this.text1, cellStyle.Font).Width > cellBounds.Width / 2 - 4 ||

@@ -47,10 +47,10 @@ namespace Components.CCustomItems
 
             //menu 생성 시 & 문자가 들어가면 access key로 자동 변환 되므로, 첫 번째 '&' 문자를 제거해준다.
             string strAmpersand = "&";
-            int itemExist = text.IndexOf(strAmpersand);
-            if (itemExist >= 0)
+            int ampersandIndex = text.IndexOf(strAmpersand);
+            if (ampersandIndex >= 0)
             {
-                returnString = text.Remove(itemExist, strAmpersand.Length);
+                returnString = text.Remove(ampersandIndex, strAmpersand.Length);
             }
             return returnString;
         }

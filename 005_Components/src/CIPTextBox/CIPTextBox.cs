@@ -475,10 +475,10 @@ namespace Components.CIPTextBox
                 {
                     if (IsIPValid((TextBox)sender) == false)
                     {
-                        string chr = ((TextBox)sender).Text;
+                        string strText = ((TextBox)sender).Text;
                         if (((TextBox)sender) == txtField1)
                         {
-                            if (chr == "000")
+                            if (strText == "000")
                             {
                                 ((TextBox)sender).Text = "1";
                             }

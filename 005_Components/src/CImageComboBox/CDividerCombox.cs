@@ -428,38 +428,38 @@ namespace Components.CImageComboBox
 		{
 		    try
 		    {
-		        int iTes = this.SelectedIndex;
+		        int iTargetIndex = this.SelectedIndex;
 		        // Walks away from disabled indexes in the direction the selection moved relative
 		        // to the committed index. Example: committed 2, disabled {3, 4}, the user picks 3;
 		        // the walk steps to 4 and then 5, and 5 is selected. From committed 5, picking
 		        // disabled 4 lands on 3.
-		        while (this.ChoseNextEnableGroup(iTes))
+		        while (this.ChoseNextEnableGroup(iTargetIndex))
 		        {
-		            if (this.m_iCurrentCommitedIndex <= iTes)
+		            if (this.m_iCurrentCommitedIndex <= iTargetIndex)
 		            {
-		                iTes++;
+		                iTargetIndex++;
 		                // Running off the end falls back to the committed index.
-		                if (iTes == this.Items.Count)
+		                if (iTargetIndex == this.Items.Count)
 		                {
-		                    iTes = this.m_iCurrentCommitedIndex;
+		                    iTargetIndex = this.m_iCurrentCommitedIndex;
 		                    break;
 		                }
 		            }
-		            else if (this.m_iCurrentCommitedIndex > iTes)
+		            else if (this.m_iCurrentCommitedIndex > iTargetIndex)
 		            {
-		                iTes--;
+		                iTargetIndex--;
 		                // Running off the start falls back to the committed index.
-		                if (iTes < 0)
+		                if (iTargetIndex < 0)
 		                {
-		                    iTes = this.m_iCurrentCommitedIndex;
+		                    iTargetIndex = this.m_iCurrentCommitedIndex;
 		                    break;
 		                }
 		            }
 		        }
                 // Assigning SelectedIndex raises this handler again for the new index before the
                 // outer call continues.
-                if(this.SelectedIndex != iTes)
-                    this.SelectedIndex = iTes;
+                if(this.SelectedIndex != iTargetIndex)
+                    this.SelectedIndex = iTargetIndex;
 		    }
 		    catch(Exception ex)
 		    {

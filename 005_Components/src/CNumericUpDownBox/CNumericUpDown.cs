@@ -289,10 +289,10 @@ namespace Components.CNumericUpDownBox
             if (strTemp != null && !"".Equals(strTemp))
             {
                 // Whatever happens in this check, the value finally written is strTemp.
-                decimal num;
-                if (Decimal.TryParse(this.Text, out num) == true)
+                decimal value;
+                if (Decimal.TryParse(this.Text, out value) == true)
                 {
-                    if (num > Maximum)
+                    if (value > Maximum)
                     {
                         this.Text = m_strPrevValue;
                         this.SelectAll();
