@@ -16,7 +16,7 @@ namespace Components.CContactList
         // Constants that we need in the interop calls
         private const int LVM_SETEXTENDEDLISTVIEWSTYLE = 0x1036;
         private const int LVS_EX_SUBITEMIMAGES = 0x00000002;
-        private const int LVM_SETITEM = 0x1000 + 76;
+        private const int LVM_SETITEM = LVM_FIRST + 76;
         private const int LVIF_TEXT = 0x0001;
         private const int LVIF_IMAGE = 0x0002;
         private const int LVIF_PARAM = 0x0004;
