@@ -147,7 +147,7 @@ namespace Tests
 
         #endregion
 
-        #region W1 CCustomTabControl
+        #region CCustomTabControl
 
         private CCustomTabControl Tabs()
         {
@@ -281,7 +281,7 @@ namespace Tests
 
         #endregion
 
-        #region W2 CIPTextBox
+        #region CIPTextBox
 
         private static TextBox Octet(CIPTextBox ip, int field)
         {
@@ -349,7 +349,7 @@ namespace Tests
 
         #endregion
 
-        #region W3 CNumericUpDown
+        #region CNumericUpDown
 
         [Fact]
         public void NumericUpDownTakesDigitsAndShowsTwoDigits()
@@ -403,7 +403,7 @@ namespace Tests
 
         #endregion
 
-        #region W4 SearchTextBox
+        #region SearchTextBox
 
         private static readonly string[] Names = { "Alice Martin", "Bob Stone", "Carla Diaz", "David Alvarez", "Eve Marsh" };
 
@@ -510,7 +510,7 @@ namespace Tests
 
         #endregion
 
-        #region W5, W6 CSV and XML
+        #region CSV and XML
 
         private static DataTable Contacts()
         {
@@ -594,7 +594,7 @@ namespace Tests
 
         #endregion
 
-        #region W7 CDividerCombox, CExtensionTextBox, CEventBox
+        #region CDividerCombox, CExtensionTextBox, CEventBox
 
         [Fact]
         public void DividerComboSkipsDisabledItemsAndCommitsTheSelection()
@@ -655,7 +655,7 @@ namespace Tests
 
         #endregion
 
-        #region W8 CKeyAssignTextBox, CPasswordTextBox
+        #region CKeyAssignTextBox, CPasswordTextBox
 
         [Fact]
         public void KeyAssignTextBoxTakesKeysButNoSpaceAndDeleteClearsIt()
@@ -689,7 +689,7 @@ namespace Tests
 
         #endregion
 
-        #region W9 lists and grids
+        #region lists and grids
 
         [Fact]
         public void ContactListDrawsStatusIconsAndExtendsSelectionWithShiftArrows()
