@@ -13,36 +13,36 @@ namespace GlobalData.DataStructure
 
         public void Enqueue(T item)
         {
-            SingleLinkNode<T> t = null;
-            SingleLinkNode<T> s = null;
-            SingleLinkNode<T> q = new SingleLinkNode<T> { Item = item };
+            SingleLinkNode<T> _tail = null;
+            SingleLinkNode<T> _tail_next = null;
+            SingleLinkNode<T> _node = new SingleLinkNode<T> { Item = item };
 
-            bool b_running = false;
-            while (b_running == false)
+            bool b_done = false;
+            while (b_done == false)
             {
-                t = tail;
-                s = t.Next;
-                if (tail == t)
+                _tail = tail;
+                _tail_next = _tail.Next;
+                if (tail == _tail)
                 {
-                    if (s == null)
+                    if (_tail_next == null)
                     {
-                        b_running = SyncMethods.CAS<SingleLinkNode<T>>(
-                            ref tail.Next, null, q);
+                        b_done = SyncMethods.CAS<SingleLinkNode<T>>(
+                            ref tail.Next, null, _node);
                     }
                     else
                     {
-                        SyncMethods.CAS<SingleLinkNode<T>>(ref tail, t, s);
+                        SyncMethods.CAS<SingleLinkNode<T>>(ref tail, _tail, _tail_next);
                     }
                 }
             }
-            SyncMethods.CAS<SingleLinkNode<T>>(ref tail, t, q);
+            SyncMethods.CAS<SingleLinkNode<T>>(ref tail, _tail, _node);
         }
 
         public bool Dequeue(out T result)
         {
             result = default(T);
-            bool b_running = false;
-            while (b_running == false)
+            bool b_done = false;
+            while (b_done == false)
             {
                 SingleLinkNode<T> _head = head;
                 SingleLinkNode<T> _tail = tail;
@@ -61,7 +61,7 @@ namespace GlobalData.DataStructure
                     else
                     {
                         result = _head_next.Item;
-                        b_running = SyncMethods.CAS<SingleLinkNode<T>>(ref head,
+                        b_done = SyncMethods.CAS<SingleLinkNode<T>>(ref head,
                             _head, _head_next);
                     }
                 }
