@@ -834,10 +834,7 @@ namespace GlobalData
 
         public string GetPrefixNumber(string strPhoneNum)
         {
-            string strPrefixNum = "";
-            strPrefixNum = GetFeatureNum(2); //2 is Extension Selection Feature.
-
-            return strPrefixNum;
+            return GetFeatureNum(2); //2 is Extension Selection Feature.
         }
 
         public string GridMemorizetrunkGoupNo(string strTrunkGroupNo, string strPhoneNo)
@@ -932,7 +929,6 @@ namespace GlobalData
 
         private string DMModifyPhoneNumber(string strFilteredNumber)
         {
-            string strModifiedNumber = null;
             int i;
             bool bIsNumAdded = false;
 
@@ -1004,8 +1000,7 @@ namespace GlobalData
             }
 
             bIsNumAdded = false;
-            strModifiedNumber = strFilteredNumber;
-            return strModifiedNumber;
+            return strFilteredNumber;
         }
 
 

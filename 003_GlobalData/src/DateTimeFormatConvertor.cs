@@ -23,9 +23,7 @@ namespace GlobalData
                 string mm = Time.ToString("mm");
                 string s = Time.ToString("ss");
 
-                string ConvTime = d + " " + m + "," + y + " " + h + ":" + mm + ":" + s;
-
-                return ConvTime;
+                return d + " " + m + "," + y + " " + h + ":" + mm + ":" + s;
             }
             catch (Exception ex)
             {
