@@ -767,13 +767,13 @@ namespace GlobalData
                     return false;
                 }
 
-                clsKeyMapping i = new clsKeyMapping();
+                clsKeyMapping existing = new clsKeyMapping();
 
-                if (GetByAssignKey(info.AssignKey, i))
+                if (GetByAssignKey(info.AssignKey, existing))
                 {
                     if (IsCheckID)
                     {
-                        if (info.ID == i.ID)
+                        if (info.ID == existing.ID)
                         {
                             return false;
                         }
@@ -1042,11 +1042,11 @@ namespace GlobalData
                 if (string.IsNullOrEmpty(strModPhone))
                     return string.Empty;
 
-                string strModPhone1 = strModPhone;
-                strModPhone1 = System.Text.RegularExpressions.Regex.Replace(strModPhone1, "[^0-9*+#PW()]", "");
+                string strDialablePhone = strModPhone;
+                strDialablePhone = System.Text.RegularExpressions.Regex.Replace(strDialablePhone, "[^0-9*+#PW()]", "");
 
-                //CO calls (strModPhone1.Length >= dialmodifier minimum length)
-                if ((strModPhone1.Length >= DMMinLength()) && (string.IsNullOrEmpty(strAccessCode)))
+                //CO calls (strDialablePhone.Length >= dialmodifier minimum length)
+                if ((strDialablePhone.Length >= DMMinLength()) && (string.IsNullOrEmpty(strAccessCode)))
                 {
 
                     CData.bIsCOLine = true;
