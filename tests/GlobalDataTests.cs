@@ -121,7 +121,7 @@ namespace Tests
         }
         #endregion
 
-        #region Jobs D1-D6
+        #region Jobs
         [Fact]
         public void ModifyPhoneNumberInPbxAndServerMode()
         {
