@@ -90,7 +90,7 @@ namespace LoggerIF
 			ulong FreeBytesAvailable;
 			ulong TotalNumberOfBytes;
 			ulong TotalNumberOfFreeBytes;
-			bool flag = true;
+			bool enoughSpace = true;
    
 			try
 			{
@@ -98,19 +98,19 @@ namespace LoggerIF
 				if (!GetDiskFreeSpaceEx(dir, out FreeBytesAvailable, out TotalNumberOfBytes, out TotalNumberOfFreeBytes))
 				{
 					m_Configured = false;
-					flag = false;
+					enoughSpace = false;
 				}
 				else if( TotalNumberOfFreeBytes < 100 ) 	// Diskspace not enough for log
 				{
 					m_Configured = false;
 					m_NotEnoughDisk = true;
-					flag = false;
+					enoughSpace = false;
 				}
 				else
 				{
 					m_Configured = true;
 					m_NotEnoughDisk = false;
-					flag = true;
+					enoughSpace = true;
 				}
 			}
 			catch(System.Exception)
@@ -118,7 +118,7 @@ namespace LoggerIF
 				m_Configured = false;
 				return false;
 			}
-			return flag;
+			return enoughSpace;
 		}
 
 
@@ -250,7 +250,7 @@ namespace LoggerIF
 		/// </summary>
 		private bool CreateFilePtr(ref bool unauthorizedFlag)
 		{
-			bool flag = false;
+			bool opened = false;
             unauthorizedFlag = false;
 			try
 			{
@@ -279,34 +279,34 @@ namespace LoggerIF
                         }
 						if( m_FilePtr != null ) 
 						{
-							flag = true;
+							opened = true;
 						}
 
 					}
 					else
 					{
-						flag = BackupLogFile();
+						opened = BackupLogFile();
 					}
 				}
 			}
             catch (System.UnauthorizedAccessException)
             {
-                flag = false;
+                opened = false;
                 unauthorizedFlag = true;
             }
             catch (System.IO.IOException)
             {
-                flag = false;
+                opened = false;
                 unauthorizedFlag = false;
                 m_Configured = false;
             }
 			catch(System.Exception)
 			{
-				flag = false;
+				opened = false;
                 unauthorizedFlag = false;
 				m_Configured = false;
 			}
-			return flag;
+			return opened;
 		}
 
 		/// <summary>
@@ -482,7 +482,7 @@ namespace LoggerIF
 		/// </summary>
 		public bool BackupLogFile()
 		{
-			bool flag = false;
+			bool opened = false;
 			try
 			{
 				// Free the previous m_FilePtr
@@ -516,7 +516,7 @@ namespace LoggerIF
                     if (streamWrite != null)
                     {
 					    m_FilePtr  = TextWriter.Synchronized(streamWrite);
-						flag = true;
+						opened = true;
                     }
 				}
 			}
@@ -524,30 +524,30 @@ namespace LoggerIF
 			{
 				System.Console.WriteLine("[CLogger][BackupLogFile] Exception: " + ex.Message);
 			}
-			return flag;
+			return opened;
 		}
 		
 		
 		public bool WriteHeader()
 		{
-			bool flag;
+			bool written;
 			try
 			{
-				flag = Write("=============================================================================================================");
-				if (flag)
+				written = Write("=============================================================================================================");
+				if (written)
 				{
-					flag = Write("Communication Assistant Log Created at " + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+					written = Write("Communication Assistant Log Created at " + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 				}
-				if (flag)
+				if (written)
 				{
-					flag = Write("=============================================================================================================");
+					written = Write("=============================================================================================================");
 				}
 			}
 			catch(System.Exception)
 			{
-				flag = false;
+				written = false;
 			}
-			return flag;
+			return written;
 		}
 		
 		/// <summary>
