@@ -320,8 +320,7 @@ namespace LoggerIF
 			{
 				if (File.Exists(strLogFilePath))
 				{
-					FileInfo f = new FileInfo(strLogFilePath);
-					return f.Length;
+					return new FileInfo(strLogFilePath).Length;
 				}
 				else
 				{
