@@ -103,18 +103,18 @@ namespace LanguageController
             }
 
             DataSet dsTempPreLanguageFile = new DataSet();
-            DataTable dsTempPreLanguageText = new DataTable();
+            DataTable dtTempPreLanguageText = new DataTable();
 
             dsTempPreLanguageFile.ReadXml(strSelectedLangFileLocation);
-            dsTempPreLanguageText = dsTempPreLanguageFile.Tables["item"].Copy();
-            dsTempPreLanguageText.CaseSensitive = true;
+            dtTempPreLanguageText = dsTempPreLanguageFile.Tables["item"].Copy();
+            dtTempPreLanguageText.CaseSensitive = true;
 
             string strTempPreDataTableSelectStatement = "id IN ('Available','Urgent Only','Will Return Soon','In a meeting','Not At My Desk','Gone Home')";
 
-            if (dsTempPreLanguageText != null && dsTempPreLanguageText.Columns.Contains("id") &&
-                dsTempPreLanguageText.Select(strTempPreDataTableSelectStatement) != null && dsTempPreLanguageText.Select(strTempPreDataTableSelectStatement).Length > 0)
+            if (dtTempPreLanguageText != null && dtTempPreLanguageText.Columns.Contains("id") &&
+                dtTempPreLanguageText.Select(strTempPreDataTableSelectStatement) != null && dtTempPreLanguageText.Select(strTempPreDataTableSelectStatement).Length > 0)
             {
-                return dsTempPreLanguageText.Select(strTempPreDataTableSelectStatement);
+                return dtTempPreLanguageText.Select(strTempPreDataTableSelectStatement);
             }
 
             return null;
@@ -128,61 +128,61 @@ namespace LanguageController
 
         public LanguageDataManager.AvailableLanguage GetAvailLangStr(string langId)
         {
-            LanguageDataManager.AvailableLanguage strAvailableLangReturn = LanguageDataManager.AvailableLanguage.Default;
+            LanguageDataManager.AvailableLanguage availableLangReturn = LanguageDataManager.AvailableLanguage.Default;
 
             switch (langId)
             {
                 case "EN_UK":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.English_UK;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.English_UK;
                     break;
                 case "EN_US":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.English_US;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.English_US;
                     break;
                 case "ES":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.Spanish;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.Spanish;
                     break;
                 case "FR":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.French;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.French;
                     break;
                 case "PT":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.Portuguese;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.Portuguese;
                     break;
                 case "DE":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.German;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.German;
                     break;
                 case "IT":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.Italian;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.Italian;
                     break;
                 case "UK":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.Ukrainian;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.Ukrainian;
                     break;
                 case "RU":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.Russian;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.Russian;
                     break;
                 case "ZH-CHS":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.Chinese;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.Chinese;
                     break;
                 case "DUT":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.Dutch;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.Dutch;
                     break;
                 case "POL":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.Polish;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.Polish;
                     break;
                 case "CRO":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.Croatian;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.Croatian;
                     break;
                 case "HUN":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.Hungarian;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.Hungarian;
                     break;
                 case "CZE":
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.Czech;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.Czech;
                     break;
                 default:
-                    strAvailableLangReturn = LanguageDataManager.AvailableLanguage.Default;
+                    availableLangReturn = LanguageDataManager.AvailableLanguage.Default;
                     break;
             }
 
-            return strAvailableLangReturn;
+            return availableLangReturn;
         }
 
         /// <summary>
