@@ -767,13 +767,13 @@ namespace GlobalData
                     return false;
                 }
 
-                clsKeyMapping i = new clsKeyMapping();
+                clsKeyMapping existing = new clsKeyMapping();
 
-                if (GetByAssignKey(info.AssignKey, i))
+                if (GetByAssignKey(info.AssignKey, existing))
                 {
                     if (IsCheckID)
                     {
-                        if (info.ID == i.ID)
+                        if (info.ID == existing.ID)
                         {
                             return false;
                         }
@@ -834,10 +834,7 @@ namespace GlobalData
 
         public string GetPrefixNumber(string strPhoneNum)
         {
-            string strPrefixNum = "";
-            strPrefixNum = GetFeatureNum(2); //2 is Extension Selection Feature.
-
-            return strPrefixNum;
+            return GetFeatureNum(2); //2 is Extension Selection Feature.
         }
 
         public string GridMemorizetrunkGoupNo(string strTrunkGroupNo, string strPhoneNo)
@@ -932,7 +929,6 @@ namespace GlobalData
 
         private string DMModifyPhoneNumber(string strFilteredNumber)
         {
-            string strModifiedNumber = null;
             int i;
             bool bIsNumAdded = false;
 
@@ -1004,8 +1000,7 @@ namespace GlobalData
             }
 
             bIsNumAdded = false;
-            strModifiedNumber = strFilteredNumber;
-            return strModifiedNumber;
+            return strFilteredNumber;
         }
 
 
@@ -1047,11 +1042,11 @@ namespace GlobalData
                 if (string.IsNullOrEmpty(strModPhone))
                     return string.Empty;
 
-                string strModPhone1 = strModPhone;
-                strModPhone1 = System.Text.RegularExpressions.Regex.Replace(strModPhone1, "[^0-9*+#PW()]", "");
+                string strDialablePhone = strModPhone;
+                strDialablePhone = System.Text.RegularExpressions.Regex.Replace(strDialablePhone, "[^0-9*+#PW()]", "");
 
-                //CO calls (strModPhone1.Length >= dialmodifier minimum length)
-                if ((strModPhone1.Length >= DMMinLength()) && (string.IsNullOrEmpty(strAccessCode)))
+                //CO calls (strDialablePhone.Length >= dialmodifier minimum length)
+                if ((strDialablePhone.Length >= DMMinLength()) && (string.IsNullOrEmpty(strAccessCode)))
                 {
 
                     CData.bIsCOLine = true;
