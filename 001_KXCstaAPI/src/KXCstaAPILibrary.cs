@@ -690,8 +690,6 @@ namespace KXCstaAPI
 
             byte[] subIpAddress = new byte[16];
 
-            byte[] ipTemp = subIpAddress;
-            byte ipWk = 0;
             int address = 0;
             string ipAddressStr = ipAddress + '.';
             for (int k = 0; k < 4; k++)
@@ -719,8 +717,7 @@ namespace KXCstaAPI
                     return ErrorCode.CSTA_NG;
                 }
 
-                ipWk = Convert.ToByte(target);
-                ipTemp[k] = ipWk;
+                subIpAddress[k] = Convert.ToByte(target);
                 ipAddressStr = ipAddressStr.Remove(0, pos + 1);
             }
 
@@ -728,7 +725,7 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.CALogin(orgCallNumber, password, (int)aptitle, ipTemp, port, requestID);
+            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.CALogin(orgCallNumber, password, (int)aptitle, subIpAddress, port, requestID);
             return ret;
         }
 
@@ -1488,9 +1485,7 @@ namespace KXCstaAPI
                 return ErrorCode.CSTA_NG;
             }
 
-            byte[] ipAddressByte;
-            byte[] ipAddressByteTemp = new byte[16];
-            ipAddressByte = ipAddressByteTemp;
+            byte[] ipAddressByte = new byte[16];
             int address = 0;
             string ipAddressStr = ipAddress + '.';
             for (int k = 0; k < 4; k++)
@@ -1518,8 +1513,7 @@ namespace KXCstaAPI
                     return ErrorCode.CSTA_NG;
                 }
 
-                byte wk = Convert.ToByte(target);
-                ipAddressByte[k] = wk;
+                ipAddressByte[k] = Convert.ToByte(target);
                 ipAddressStr = ipAddressStr.Remove(0, pos + 1);
             }
 
@@ -3164,8 +3158,6 @@ namespace KXCstaAPI
 
             byte[] subIpAddress = new byte[16];
 
-            byte[] ipTemp = subIpAddress;
-            byte ipWk = 0;
             int address = 0;
             string ipAddressStr = ipAddress + '.';
             for (int k = 0; k < 4; k++)
@@ -3193,8 +3185,7 @@ namespace KXCstaAPI
                     return ErrorCode.CSTA_NG;
                 }
 
-                ipWk = Convert.ToByte(target);
-                ipTemp[k] = ipWk;
+                subIpAddress[k] = Convert.ToByte(target);
                 ipAddressStr = ipAddressStr.Remove(0, pos + 1);
             }
 
@@ -3203,7 +3194,7 @@ namespace KXCstaAPI
                 return ErrorCode.CSTA_NG;
             }
             return clsRequestManagerData.GetInstance.AddCACLoginRequest(
-                 new clsRequestManagerData.CACLoginStruct(orgCallNumber, password, aptitle, ipTemp, port, versionNo, iSessionID, requestID, asscId));
+                 new clsRequestManagerData.CACLoginStruct(orgCallNumber, password, aptitle, subIpAddress, port, versionNo, iSessionID, requestID, asscId));
         }
 
         /// <summary>
@@ -3462,9 +3453,7 @@ namespace KXCstaAPI
                 return ErrorCode.CSTA_NG;
             }
 
-            byte[] ipAddressByte;
-            byte[] ipAddressByteTemp = new byte[16];
-            ipAddressByte = ipAddressByteTemp;
+            byte[] ipAddressByte = new byte[16];
             int address = 0;
             string ipAddressStr = ipAddress + '.';
             for (int k = 0; k < 4; k++)
@@ -3492,8 +3481,7 @@ namespace KXCstaAPI
                     return ErrorCode.CSTA_NG;
                 }
 
-                byte wk = Convert.ToByte(target);
-                ipAddressByte[k] = wk;
+                ipAddressByte[k] = Convert.ToByte(target);
                 ipAddressStr = ipAddressStr.Remove(0, pos + 1);
             }
 
