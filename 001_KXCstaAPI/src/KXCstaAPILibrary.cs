@@ -80,18 +80,16 @@ namespace KXCstaAPI
                     StCALoginResult stResult = (StCALoginResult)Marshal.PtrToStructure(Dat, typeof(StCALoginResult));
                     cALoginResult.resultCode = stResult.resultCode;
 
-                    byte l_byte = 0;
-                    string l_stringByte = null;
+                    string subIPAddress = null;
                     int index = 0;
                     for (index = 0; index < 4; index++)
                     {
-                        l_byte = stResult.subIpAddress[index];
-                        l_stringByte += Convert.ToString(l_byte);
+                        subIPAddress += Convert.ToString(stResult.subIpAddress[index]);
                         if (index < 3) {
-                            l_stringByte += '.';
+                            subIPAddress += '.';
                         }
                     }
-                    cALoginResult.subIPAddress = l_stringByte;
+                    cALoginResult.subIPAddress = subIPAddress;
 
                     if(clsRequestManagerData.GetInstance.RemoveCACLoginRequest(requestID))
                     {
@@ -235,19 +233,17 @@ namespace KXCstaAPI
                     StGetCAIPAddressResult stResult = (StGetCAIPAddressResult)Marshal.PtrToStructure(Dat, typeof(StGetCAIPAddressResult));
                     getCAIPAddressResult.targetCallNo = stResult.targetCallNo;
 
-                    byte l_byte = 0;
-                    string l_stringByte = null;
+                    string ipAddress = null;
                     int index = 0;
                     for (index = 0; index < 4; index++)
                     {
-                        l_byte = stResult.ipAddress[index];
-                        l_stringByte += Convert.ToString(l_byte);
+                        ipAddress += Convert.ToString(stResult.ipAddress[index]);
                         if (index < 3)
                         {
-                            l_stringByte += '.';
+                            ipAddress += '.';
                         }
                     }
-                    getCAIPAddressResult.ipAddress = l_stringByte;
+                    getCAIPAddressResult.ipAddress = ipAddress;
                     getCAIPAddressResult.port = stResult.port;
                     m_resultCallBack(requestID, Type, getCAIPAddressResult);
                     break;
@@ -299,17 +295,15 @@ namespace KXCstaAPI
                     GetSystemSpeedDialRevisionResult getSystemSpeedDialRevisionResult = new GetSystemSpeedDialRevisionResult();
                     StGetSystemSpeedDialRevisionResult stResult = (StGetSystemSpeedDialRevisionResult)Marshal.PtrToStructure(Dat, typeof(StGetSystemSpeedDialRevisionResult));
 
-                    byte l_byte = 0;
-                    string l_stringByte = null;
+                    string revision = null;
                     int index = 0;
                     for (index = 0; index < 64; index++)
                     {
-                        l_byte = stResult.rivision[index];
-                        l_stringByte += Convert.ToString(l_byte);
-                        l_stringByte += ',';
+                        revision += Convert.ToString(stResult.rivision[index]);
+                        revision += ',';
 
                     }
-                    getSystemSpeedDialRevisionResult.revision = l_stringByte;
+                    getSystemSpeedDialRevisionResult.revision = revision;
                     m_resultCallBack(requestID, Type, getSystemSpeedDialRevisionResult);
                     break;
                 }
