@@ -522,123 +522,123 @@ namespace KXCstaAPI
 
         private static void OnGetConfGroupCallModeResult(int requestID, IntPtr Dat)
         {
-            GetConfGroupCallModeResult o = new GetConfGroupCallModeResult();
+            GetConfGroupCallModeResult result = new GetConfGroupCallModeResult();
             StGetConfGroupCallModeResult st = (StGetConfGroupCallModeResult)Marshal.PtrToStructure(Dat, typeof(StGetConfGroupCallModeResult));
-            o.Mode = st.iMode;
-            m_resultCallBack(requestID, ResultType.GetConfGroupCallMode_Result, o);
+            result.Mode = st.iMode;
+            m_resultCallBack(requestID, ResultType.GetConfGroupCallMode_Result, result);
         }
 
         private static void OnConfGroupStatusEvent(IntPtr Dat)
         {
-            ConfGroupStatusEvent o = new ConfGroupStatusEvent();
+            ConfGroupStatusEvent statusEvent = new ConfGroupStatusEvent();
             StConfGroupStatusEvent st = (StConfGroupStatusEvent)Marshal.PtrToStructure(Dat, typeof(StConfGroupStatusEvent));
-            o.GroupNo = st.iGroupNo;
-            o.Status = st.iStatus;
-            m_eventCallBack.Invoke(EventType.ConfGroupStatus_Event, o);
+            statusEvent.GroupNo = st.iGroupNo;
+            statusEvent.Status = st.iStatus;
+            m_eventCallBack.Invoke(EventType.ConfGroupStatus_Event, statusEvent);
         }
         private static void OnConfGroupFlowStatusEvent(IntPtr Dat)
         {
-            ConfGroupFlowStatusEvent o = new ConfGroupFlowStatusEvent();
+            ConfGroupFlowStatusEvent flowStatusEvent = new ConfGroupFlowStatusEvent();
             StConfGroupFlowStatusEvent st = (StConfGroupFlowStatusEvent)Marshal.PtrToStructure(Dat, typeof(StConfGroupFlowStatusEvent));
-            o.deviceNumber = st.deviceNumber;
-            o.confGroupNo = st.confGroupNo;
-            o.callID = st.callID;
-            o.flowStatus = st.flowStatus;
-            m_eventCallBack.Invoke(EventType.ConfGroupFlowStatus_Event, o);
+            flowStatusEvent.deviceNumber = st.deviceNumber;
+            flowStatusEvent.confGroupNo = st.confGroupNo;
+            flowStatusEvent.callID = st.callID;
+            flowStatusEvent.flowStatus = st.flowStatus;
+            m_eventCallBack.Invoke(EventType.ConfGroupFlowStatus_Event, flowStatusEvent);
         }
 
 		private static unsafe void OnGetCOSSettingResult(int requestID, IntPtr Dat)
 		{
-			GetCOSSettingListResult o = new GetCOSSettingListResult();
+			GetCOSSettingListResult reply = new GetCOSSettingListResult();
             StLinkedList st = (StLinkedList)Marshal.PtrToStructure(Dat, typeof(StLinkedList));
-            o.cosSettingList = new List<COSSettingList>();
+            reply.cosSettingList = new List<COSSettingList>();
 
             StCOSSettingList* pInfo = (StCOSSettingList*)st.pInfo;
             for(int i=0; i<st.Count; i++)
             {
-                COSSettingList o2 = new COSSettingList();
-                o2.cosNo = pInfo->cosNo;
-                o2.managerEnabled = pInfo->managerEnabled;
-                o2.busyOverrideEnabled = pInfo->busyOverrideEnabled;
-                o2.callMonitorEnabled = pInfo->callMonitorEnabled;
-                o2.broadCastingOperationEnabled = pInfo->broadCastingOperationEnabled;
-                o2.dndOverrideEnabled = pInfo->dndOverrideEnabled;
-                o2.timeServiceSwitchEnabled = pInfo->timeServiceSwitchEnabled;
-                o2.remoteOperationEnabled = pInfo->remoteOperationEnabled;
-                o2.chatEnabled = pInfo->chatEnabled;
-                o2.CAICDGroupLogOutEnabled = pInfo->CAICDGroupLogOutEnabled;
-                o.cosSettingList.Add(o2);
+                COSSettingList cosSetting = new COSSettingList();
+                cosSetting.cosNo = pInfo->cosNo;
+                cosSetting.managerEnabled = pInfo->managerEnabled;
+                cosSetting.busyOverrideEnabled = pInfo->busyOverrideEnabled;
+                cosSetting.callMonitorEnabled = pInfo->callMonitorEnabled;
+                cosSetting.broadCastingOperationEnabled = pInfo->broadCastingOperationEnabled;
+                cosSetting.dndOverrideEnabled = pInfo->dndOverrideEnabled;
+                cosSetting.timeServiceSwitchEnabled = pInfo->timeServiceSwitchEnabled;
+                cosSetting.remoteOperationEnabled = pInfo->remoteOperationEnabled;
+                cosSetting.chatEnabled = pInfo->chatEnabled;
+                cosSetting.CAICDGroupLogOutEnabled = pInfo->CAICDGroupLogOutEnabled;
+                reply.cosSettingList.Add(cosSetting);
                 pInfo++;
             }
-			m_replyCallBack(requestID, ReplyType.GetCOSSettingList_Result, o);
+			m_replyCallBack(requestID, ReplyType.GetCOSSettingList_Result, reply);
 		}
 
 		private static void OnGetPBXNumberResult(int requestID, IntPtr Dat)
 		{
-			GetPBXNumberResult o = new GetPBXNumberResult();
+			GetPBXNumberResult reply = new GetPBXNumberResult();
 			StPBXNumberList st = (StPBXNumberList)Marshal.PtrToStructure(Dat, typeof(StPBXNumberList));
-            o.pbxNumber = st.pbxNumber;
-			m_replyCallBack(requestID, ReplyType.GetPBXNumber_Result, o);
+            reply.pbxNumber = st.pbxNumber;
+			m_replyCallBack(requestID, ReplyType.GetPBXNumber_Result, reply);
 		}
 
 		private static void OnGetCAServerLicenseInfoResult(int requestID, IntPtr Dat)
 		{
-			GetCAServerLicenseInfoListResult o = new GetCAServerLicenseInfoListResult();
+			GetCAServerLicenseInfoListResult reply = new GetCAServerLicenseInfoListResult();
 			StCAserverLicenseInfoList st = (StCAserverLicenseInfoList)Marshal.PtrToStructure(Dat, typeof(StCAserverLicenseInfoList));
-            o.enhancedFeatureAvailable = st.enhancedFeatureAvailable;
-			m_replyCallBack(requestID, ReplyType.GetCAServerLicenseList_Result, o);
+            reply.enhancedFeatureAvailable = st.enhancedFeatureAvailable;
+			m_replyCallBack(requestID, ReplyType.GetCAServerLicenseList_Result, reply);
 		}
 
 		private static void OnGetSystemInfoSxdpMasterResult(int requestID, IntPtr Dat)
 		{
-			GetSystemDataInfoSxdpMasterResult o = new GetSystemDataInfoSxdpMasterResult();
+			GetSystemDataInfoSxdpMasterResult reply = new GetSystemDataInfoSxdpMasterResult();
 			StSystemDataInfoSxdpMasterResult st = (StSystemDataInfoSxdpMasterResult)Marshal.PtrToStructure(Dat, typeof(StSystemDataInfoSxdpMasterResult));
-            o.SxdpMasterExtension = st.SxdpMasterExtension;
-            o.deviceNumber = st.deviceNumber;
-			m_replyCallBack(requestID, ReplyType.GetSystemDataInfoSxdpMaster_Result, o);
+            reply.SxdpMasterExtension = st.SxdpMasterExtension;
+            reply.deviceNumber = st.deviceNumber;
+			m_replyCallBack(requestID, ReplyType.GetSystemDataInfoSxdpMaster_Result, reply);
 		}
 
 		private static void OnGetDeviceLocationResult(int requestID, IntPtr Dat)
 		{
-			GetDeviceLocationResult o = new GetDeviceLocationResult();
+			GetDeviceLocationResult reply = new GetDeviceLocationResult();
 			StGetDeviceLocationResult st = (StGetDeviceLocationResult)Marshal.PtrToStructure(Dat, typeof(StGetDeviceLocationResult));
-            o.locationID = st.locationID;
-			m_replyCallBack(requestID, ReplyType.GetDeviceLocation_Result, o);
+            reply.locationID = st.locationID;
+			m_replyCallBack(requestID, ReplyType.GetDeviceLocation_Result, reply);
 		}
 
 		private static unsafe void OnGetNetworkInterfaceDeviceListResult(int requestID, IntPtr Dat)
 		{
-			GetNetworkInterfaceDeviceListResult o = new GetNetworkInterfaceDeviceListResult();
+			GetNetworkInterfaceDeviceListResult reply = new GetNetworkInterfaceDeviceListResult();
 			StGetNetworkInterfaceDeviceListResult st = (StGetNetworkInterfaceDeviceListResult)Marshal.PtrToStructure(Dat, typeof(StGetNetworkInterfaceDeviceListResult));
-            o.listNetworkInterfaceDevice = new List<NetworkInterfaceDevice>();
+            reply.listNetworkInterfaceDevice = new List<NetworkInterfaceDevice>();
             StNetworkInterfaceDevice* pInfo = (StNetworkInterfaceDevice*)st.pNetworkInterfaceDevice;
             for (int i = 0; i < st.nCount; i++)
             {
-                NetworkInterfaceDevice o2 = new NetworkInterfaceDevice();
-                o2.deviceNumber = pInfo->deviceNumber;
-                o2.locationID = pInfo->locationID;
+                NetworkInterfaceDevice device = new NetworkInterfaceDevice();
+                device.deviceNumber = pInfo->deviceNumber;
+                device.locationID = pInfo->locationID;
                 if (pInfo->status == BOOL.False)
                 {
-                    o2.status = true;
+                    device.status = true;
                 }
                 else
                 {
-                    o2.status = false;
+                    device.status = false;
                 }
 
-                o.listNetworkInterfaceDevice.Add(o2);
+                reply.listNetworkInterfaceDevice.Add(device);
                 pInfo++;
             }
-			m_replyCallBack(requestID, ReplyType.GetNetworkInterfaceDeviceList_Result, o);
+			m_replyCallBack(requestID, ReplyType.GetNetworkInterfaceDeviceList_Result, reply);
 		}
 
 		private static void OnLocationStatusEvent(IntPtr Dat)
 		{
-			LocationStatusEvent o = new LocationStatusEvent();
+			LocationStatusEvent locationStatusEvent = new LocationStatusEvent();
 			StLocationStatusEvent st = (StLocationStatusEvent)Marshal.PtrToStructure(Dat, typeof(StLocationStatusEvent));
-            o.locationID = st.locationID;
-            o.status = st.status;
-            m_eventCallBack.Invoke(EventType.LocationStatus_Event, o);
+            locationStatusEvent.locationID = st.locationID;
+            locationStatusEvent.status = st.status;
+            m_eventCallBack.Invoke(EventType.LocationStatus_Event, locationStatusEvent);
 		}
 
         #endregion
