@@ -2229,10 +2229,10 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            int len = connectionCallNo.Length;
+            int callLength = connectionCallNo.Length;
             int cidLength = CallID.Length;
-            int len2 = vmGroupExtNo.Length;
-            if (len > 16 || len == 0)
+            int vmGroupLength = vmGroupExtNo.Length;
+            if (callLength > 16 || callLength == 0)
             {
                 return ErrorCode.CSTA_NG;
             }
@@ -2240,7 +2240,7 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            if (len2 > 16 || len2 == 0)
+            if (vmGroupLength > 16 || vmGroupLength == 0)
             {
                 return ErrorCode.CSTA_NG;
             }
@@ -2384,9 +2384,9 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            int lenID = retrievedCallNo.Length;
+            int lenNo = retrievedCallNo.Length;
             int lenCID = retrievedCallID.Length;
-            if (lenID > 16 || lenID == 0)
+            if (lenNo > 16 || lenNo == 0)
             {
                 return ErrorCode.CSTA_NG;
             }
