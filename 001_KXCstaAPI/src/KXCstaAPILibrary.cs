@@ -2588,14 +2588,14 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            BOOL temp = BOOL.False;
+            BOOL bFlg = BOOL.False;
             if (!flg)
             {
-                temp = BOOL.False;
+                bFlg = BOOL.False;
             }
             else
             {
-                temp = BOOL.True;
+                bFlg = BOOL.True;
             }
 
             if (flg)
@@ -2617,7 +2617,7 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.RedirectCall(divertedCallNo, destinationNumber, temp, CallID, requestID);
+            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.RedirectCall(divertedCallNo, destinationNumber, bFlg, CallID, requestID);
             return ret;
         }
 
@@ -2642,14 +2642,14 @@ namespace KXCstaAPI
                 return ErrorCode.CSTA_NG;
             }
 
-            BOOL temp = BOOL.False;
+            BOOL bFlg = BOOL.False;
             if (!flg)
             {
-                temp = BOOL.False;
+                bFlg = BOOL.False;
             }
             else
             {
-                temp = BOOL.True;
+                bFlg = BOOL.True;
             }
 
             if (!flg)
@@ -2680,7 +2680,7 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.ListenIn(orgCallNumber, temp, tergetCallNumber, failedCallID, requestID);
+            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.ListenIn(orgCallNumber, bFlg, tergetCallNumber, failedCallID, requestID);
             return ret;
         }
 
@@ -2704,14 +2704,14 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            BOOL temp = BOOL.False;
+            BOOL bFlg = BOOL.False;
             if (!flg)
             {
-                temp = BOOL.False;
+                bFlg = BOOL.False;
             }
             else
             {
-                temp = BOOL.True;
+                bFlg = BOOL.True;
             }
             if (!flg)
             {
@@ -2741,7 +2741,7 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.BusyOverride(orgCallNumber, temp, tergetCallNumber, failedCallID, requestID);
+            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.BusyOverride(orgCallNumber, bFlg, tergetCallNumber, failedCallID, requestID);
             return ret;
         }
 
@@ -2766,14 +2766,14 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            BOOL temp = BOOL.False;
+            BOOL bFlg = BOOL.False;
             if (!flg)
             {
-                temp = BOOL.False;
+                bFlg = BOOL.False;
             }
             else
             {
-                temp = BOOL.True;
+                bFlg = BOOL.True;
             }
             if (lenTgt > 16 || lenTgt == 0)
             {
@@ -2797,7 +2797,7 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.TakeOver(orgCallNumber, temp, tergetCallNumber, failedCallID, requestID);
+            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.TakeOver(orgCallNumber, bFlg, tergetCallNumber, failedCallID, requestID);
             return ret;
         }
 
