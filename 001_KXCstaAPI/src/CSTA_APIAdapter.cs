@@ -210,7 +210,7 @@ namespace KXCstaAPI
 
         public static int SetCAServerFunctionList(string orgCallNumber, System.Collections.Generic.List<CAFunction> functionList, int requestID)
         {
-            int num = 0;
+            int firstFailure = 0;
             int index = 0;
             int count = functionList.Count;
             bool lastSegment = false;
@@ -273,12 +273,12 @@ namespace KXCstaAPI
                 }
 
                 int ret = SetCAServerFunctionList(orgCallNumber, ref funcInfo, lastSegment, requestID);
-                if (num == 0)
+                if (firstFailure == 0)
                 {
-                    num = ret;
+                    firstFailure = ret;
                 }
             }
-            return num;
+            return firstFailure;
         }
 
         [DllImport("CSTA_API.dll")]
@@ -296,7 +296,7 @@ namespace KXCstaAPI
 
         public static int StCAServerScheduleList(string orgCallNumber, System.Collections.Generic.List<ServerScheduleList> scheduleList, bool blendFunctionName, string endFunctionName, int requestID)
         {
-            int num = 0;
+            int firstFailure = 0;
             StScheduleInfo scheduleinfo;
             StTimeInfo defalutTime = new StTimeInfo();
             defalutTime.second = defalutTime.hour = defalutTime.millisec = defalutTime.mindiff = defalutTime.minute = 0;
@@ -347,12 +347,12 @@ namespace KXCstaAPI
                 }
 
                 int ret = SetCAServerScheduleList(orgCallNumber, blendFunctionName, endFunctionName, requestID, ref scheduleinfo);
-                if (num == 0)
+                if (firstFailure == 0)
                 {
-                    num = ret;
+                    firstFailure = ret;
                 }
             }
-            return num;
+            return firstFailure;
         }
 
         [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory")]
@@ -405,7 +405,7 @@ namespace KXCstaAPI
 
         public static int SetCAServerLdapInfoList(string orgCallNumber, System.Collections.Generic.List<LdapInfo> LdapInfoList, int requestID)
         {
-            int num = 0;
+            int firstFailure = 0;
             int index = 0;
             bool lastSegment = false;
 
@@ -448,12 +448,12 @@ namespace KXCstaAPI
                 }
 
                 int ret = SetCAServerLdapInfo(orgCallNumber, ref stldapInfo, lastSegment, requestID);
-                if (num == 0)
+                if (firstFailure == 0)
                 {
-                    num = ret;
+                    firstFailure = ret;
                 }
             }
-            return num;
+            return firstFailure;
         }
 
         [DllImport("CSTA_API.dll")]
@@ -505,7 +505,7 @@ namespace KXCstaAPI
 
         public static int SetConfGroupFunctionList(int requestID, string lockDeviceNumber, System.Collections.Generic.List<ConfGroupFunction> ConfGroupFuncList)
         {
-            int num = 0;
+            int firstFailure = 0;
             int index = 0;
             bool lastSegment = false;
             bool firstSegment = true;
@@ -528,14 +528,14 @@ namespace KXCstaAPI
                 }
 
                 int ret = SetConfGroupFunctionList(requestID, lockDeviceNumber, ref stConfGroupFunction, firstSegment, lastSegment);
-                if (num == 0)
+                if (firstFailure == 0)
                 {
-                    num = ret;
+                    firstFailure = ret;
                 }
                 firstSegment = false;
             }
 
-            return num;
+            return firstFailure;
         }
 
         [DllImport("CSTA_API.dll")]
@@ -569,7 +569,7 @@ namespace KXCstaAPI
 
         public static int SetSystemDataPasswordClearList(int requestID, string lockDeviceNumber, System.Collections.Generic.List<string> targetDeviceNumber)
         {
-            int num = 0;
+            int firstFailure = 0;
             int index = 0;
             bool lastSegment = false;
             bool firstSegment = true;
@@ -585,14 +585,14 @@ namespace KXCstaAPI
                 }
 
                 int ret = SetSystemDataPasswordClearList(requestID, lockDeviceNumber, strTargetDeviceNumber, firstSegment, lastSegment);
-                if (num == 0)
+                if (firstFailure == 0)
                 {
-                    num = ret;
+                    firstFailure = ret;
                 }
                 firstSegment = false;
             }
 
-            return num;
+            return firstFailure;
         }
 
         [DllImport("CSTA_API.dll")]
@@ -609,7 +609,7 @@ namespace KXCstaAPI
 
         public static int SetExchangeScheduleKeyword(string orgCallNumber, System.Collections.Generic.List<SetExchangeScheduleKeyword> ExchangeScheduleKeywordList, int requestID)
         {
-            int num = 0;
+            int firstFailure = 0;
             int index = 0;
             int count = ExchangeScheduleKeywordList.Count;
             bool lastSegment = false;
@@ -631,12 +631,12 @@ namespace KXCstaAPI
                 }
 
                 int ret = SetExchangeScheduleKeyword(orgCallNumber, ref funcInfo, lastSegment, requestID);
-                if (num == 0)
+                if (firstFailure == 0)
                 {
-                    num = ret;
+                    firstFailure = ret;
                 }
             }
-            return num;
+            return firstFailure;
         }
 
         [DllImport("CSTA_API.dll")]
