@@ -135,7 +135,7 @@ namespace Tests
             return KXCstaAPILibrary.CAServerLogin("1001", "pass", default(Aptitle), "192.0.2.20", 5000, "1.0", 1, requestID, 7);
         }
 
-        #region K1 K2 login
+        #region login
 
         [Fact]
         public void LoginAnswersWithTheSubIPAddressAsText()
@@ -189,7 +189,7 @@ namespace Tests
 
         #endregion
 
-        #region K3 requests and results
+        #region requests and results
 
         [Fact]
         public void CallControlRequestsAreAnsweredConverted()
@@ -262,7 +262,7 @@ namespace Tests
 
         #endregion
 
-        #region K4 lists and structures
+        #region lists and structures
 
         [Fact]
         public void ListRequestsSendEachElementAndMarkTheLast()
@@ -309,7 +309,7 @@ namespace Tests
 
         #endregion
 
-        #region K5 K6 replies and events
+        #region replies and events
 
         [Fact]
         public void RepliesArriveThroughTheirHelpers()
