@@ -80,18 +80,16 @@ namespace KXCstaAPI
                     StCALoginResult stResult = (StCALoginResult)Marshal.PtrToStructure(Dat, typeof(StCALoginResult));
                     cALoginResult.resultCode = stResult.resultCode;
 
-                    byte l_byte = 0;
-                    string l_stringByte = null;
+                    string subIPAddress = null;
                     int index = 0;
                     for (index = 0; index < 4; index++)
                     {
-                        l_byte = stResult.subIpAddress[index];
-                        l_stringByte += Convert.ToString(l_byte);
+                        subIPAddress += Convert.ToString(stResult.subIpAddress[index]);
                         if (index < 3) {
-                            l_stringByte += '.';
+                            subIPAddress += '.';
                         }
                     }
-                    cALoginResult.subIPAddress = l_stringByte;
+                    cALoginResult.subIPAddress = subIPAddress;
 
                     if(clsRequestManagerData.GetInstance.RemoveCACLoginRequest(requestID))
                     {
@@ -235,19 +233,17 @@ namespace KXCstaAPI
                     StGetCAIPAddressResult stResult = (StGetCAIPAddressResult)Marshal.PtrToStructure(Dat, typeof(StGetCAIPAddressResult));
                     getCAIPAddressResult.targetCallNo = stResult.targetCallNo;
 
-                    byte l_byte = 0;
-                    string l_stringByte = null;
+                    string ipAddress = null;
                     int index = 0;
                     for (index = 0; index < 4; index++)
                     {
-                        l_byte = stResult.ipAddress[index];
-                        l_stringByte += Convert.ToString(l_byte);
+                        ipAddress += Convert.ToString(stResult.ipAddress[index]);
                         if (index < 3)
                         {
-                            l_stringByte += '.';
+                            ipAddress += '.';
                         }
                     }
-                    getCAIPAddressResult.ipAddress = l_stringByte;
+                    getCAIPAddressResult.ipAddress = ipAddress;
                     getCAIPAddressResult.port = stResult.port;
                     m_resultCallBack(requestID, Type, getCAIPAddressResult);
                     break;
@@ -299,17 +295,15 @@ namespace KXCstaAPI
                     GetSystemSpeedDialRevisionResult getSystemSpeedDialRevisionResult = new GetSystemSpeedDialRevisionResult();
                     StGetSystemSpeedDialRevisionResult stResult = (StGetSystemSpeedDialRevisionResult)Marshal.PtrToStructure(Dat, typeof(StGetSystemSpeedDialRevisionResult));
 
-                    byte l_byte = 0;
-                    string l_stringByte = null;
+                    string revision = null;
                     int index = 0;
                     for (index = 0; index < 64; index++)
                     {
-                        l_byte = stResult.rivision[index];
-                        l_stringByte += Convert.ToString(l_byte);
-                        l_stringByte += ',';
+                        revision += Convert.ToString(stResult.rivision[index]);
+                        revision += ',';
 
                     }
-                    getSystemSpeedDialRevisionResult.revision = l_stringByte;
+                    getSystemSpeedDialRevisionResult.revision = revision;
                     m_resultCallBack(requestID, Type, getSystemSpeedDialRevisionResult);
                     break;
                 }
@@ -528,123 +522,123 @@ namespace KXCstaAPI
 
         private static void OnGetConfGroupCallModeResult(int requestID, IntPtr Dat)
         {
-            GetConfGroupCallModeResult o = new GetConfGroupCallModeResult();
+            GetConfGroupCallModeResult result = new GetConfGroupCallModeResult();
             StGetConfGroupCallModeResult st = (StGetConfGroupCallModeResult)Marshal.PtrToStructure(Dat, typeof(StGetConfGroupCallModeResult));
-            o.Mode = st.iMode;
-            m_resultCallBack(requestID, ResultType.GetConfGroupCallMode_Result, o);
+            result.Mode = st.iMode;
+            m_resultCallBack(requestID, ResultType.GetConfGroupCallMode_Result, result);
         }
 
         private static void OnConfGroupStatusEvent(IntPtr Dat)
         {
-            ConfGroupStatusEvent o = new ConfGroupStatusEvent();
+            ConfGroupStatusEvent statusEvent = new ConfGroupStatusEvent();
             StConfGroupStatusEvent st = (StConfGroupStatusEvent)Marshal.PtrToStructure(Dat, typeof(StConfGroupStatusEvent));
-            o.GroupNo = st.iGroupNo;
-            o.Status = st.iStatus;
-            m_eventCallBack.Invoke(EventType.ConfGroupStatus_Event, o);
+            statusEvent.GroupNo = st.iGroupNo;
+            statusEvent.Status = st.iStatus;
+            m_eventCallBack.Invoke(EventType.ConfGroupStatus_Event, statusEvent);
         }
         private static void OnConfGroupFlowStatusEvent(IntPtr Dat)
         {
-            ConfGroupFlowStatusEvent o = new ConfGroupFlowStatusEvent();
+            ConfGroupFlowStatusEvent flowStatusEvent = new ConfGroupFlowStatusEvent();
             StConfGroupFlowStatusEvent st = (StConfGroupFlowStatusEvent)Marshal.PtrToStructure(Dat, typeof(StConfGroupFlowStatusEvent));
-            o.deviceNumber = st.deviceNumber;
-            o.confGroupNo = st.confGroupNo;
-            o.callID = st.callID;
-            o.flowStatus = st.flowStatus;
-            m_eventCallBack.Invoke(EventType.ConfGroupFlowStatus_Event, o);
+            flowStatusEvent.deviceNumber = st.deviceNumber;
+            flowStatusEvent.confGroupNo = st.confGroupNo;
+            flowStatusEvent.callID = st.callID;
+            flowStatusEvent.flowStatus = st.flowStatus;
+            m_eventCallBack.Invoke(EventType.ConfGroupFlowStatus_Event, flowStatusEvent);
         }
 
 		private static unsafe void OnGetCOSSettingResult(int requestID, IntPtr Dat)
 		{
-			GetCOSSettingListResult o = new GetCOSSettingListResult();
+			GetCOSSettingListResult reply = new GetCOSSettingListResult();
             StLinkedList st = (StLinkedList)Marshal.PtrToStructure(Dat, typeof(StLinkedList));
-            o.cosSettingList = new List<COSSettingList>();
+            reply.cosSettingList = new List<COSSettingList>();
 
             StCOSSettingList* pInfo = (StCOSSettingList*)st.pInfo;
             for(int i=0; i<st.Count; i++)
             {
-                COSSettingList o2 = new COSSettingList();
-                o2.cosNo = pInfo->cosNo;
-                o2.managerEnabled = pInfo->managerEnabled;
-                o2.busyOverrideEnabled = pInfo->busyOverrideEnabled;
-                o2.callMonitorEnabled = pInfo->callMonitorEnabled;
-                o2.broadCastingOperationEnabled = pInfo->broadCastingOperationEnabled;
-                o2.dndOverrideEnabled = pInfo->dndOverrideEnabled;
-                o2.timeServiceSwitchEnabled = pInfo->timeServiceSwitchEnabled;
-                o2.remoteOperationEnabled = pInfo->remoteOperationEnabled;
-                o2.chatEnabled = pInfo->chatEnabled;
-                o2.CAICDGroupLogOutEnabled = pInfo->CAICDGroupLogOutEnabled;
-                o.cosSettingList.Add(o2);
+                COSSettingList cosSetting = new COSSettingList();
+                cosSetting.cosNo = pInfo->cosNo;
+                cosSetting.managerEnabled = pInfo->managerEnabled;
+                cosSetting.busyOverrideEnabled = pInfo->busyOverrideEnabled;
+                cosSetting.callMonitorEnabled = pInfo->callMonitorEnabled;
+                cosSetting.broadCastingOperationEnabled = pInfo->broadCastingOperationEnabled;
+                cosSetting.dndOverrideEnabled = pInfo->dndOverrideEnabled;
+                cosSetting.timeServiceSwitchEnabled = pInfo->timeServiceSwitchEnabled;
+                cosSetting.remoteOperationEnabled = pInfo->remoteOperationEnabled;
+                cosSetting.chatEnabled = pInfo->chatEnabled;
+                cosSetting.CAICDGroupLogOutEnabled = pInfo->CAICDGroupLogOutEnabled;
+                reply.cosSettingList.Add(cosSetting);
                 pInfo++;
             }
-			m_replyCallBack(requestID, ReplyType.GetCOSSettingList_Result, o);
+			m_replyCallBack(requestID, ReplyType.GetCOSSettingList_Result, reply);
 		}
 
 		private static void OnGetPBXNumberResult(int requestID, IntPtr Dat)
 		{
-			GetPBXNumberResult o = new GetPBXNumberResult();
+			GetPBXNumberResult reply = new GetPBXNumberResult();
 			StPBXNumberList st = (StPBXNumberList)Marshal.PtrToStructure(Dat, typeof(StPBXNumberList));
-            o.pbxNumber = st.pbxNumber;
-			m_replyCallBack(requestID, ReplyType.GetPBXNumber_Result, o);
+            reply.pbxNumber = st.pbxNumber;
+			m_replyCallBack(requestID, ReplyType.GetPBXNumber_Result, reply);
 		}
 
 		private static void OnGetCAServerLicenseInfoResult(int requestID, IntPtr Dat)
 		{
-			GetCAServerLicenseInfoListResult o = new GetCAServerLicenseInfoListResult();
+			GetCAServerLicenseInfoListResult reply = new GetCAServerLicenseInfoListResult();
 			StCAserverLicenseInfoList st = (StCAserverLicenseInfoList)Marshal.PtrToStructure(Dat, typeof(StCAserverLicenseInfoList));
-            o.enhancedFeatureAvailable = st.enhancedFeatureAvailable;
-			m_replyCallBack(requestID, ReplyType.GetCAServerLicenseList_Result, o);
+            reply.enhancedFeatureAvailable = st.enhancedFeatureAvailable;
+			m_replyCallBack(requestID, ReplyType.GetCAServerLicenseList_Result, reply);
 		}
 
 		private static void OnGetSystemInfoSxdpMasterResult(int requestID, IntPtr Dat)
 		{
-			GetSystemDataInfoSxdpMasterResult o = new GetSystemDataInfoSxdpMasterResult();
+			GetSystemDataInfoSxdpMasterResult reply = new GetSystemDataInfoSxdpMasterResult();
 			StSystemDataInfoSxdpMasterResult st = (StSystemDataInfoSxdpMasterResult)Marshal.PtrToStructure(Dat, typeof(StSystemDataInfoSxdpMasterResult));
-            o.SxdpMasterExtension = st.SxdpMasterExtension;
-            o.deviceNumber = st.deviceNumber;
-			m_replyCallBack(requestID, ReplyType.GetSystemDataInfoSxdpMaster_Result, o);
+            reply.SxdpMasterExtension = st.SxdpMasterExtension;
+            reply.deviceNumber = st.deviceNumber;
+			m_replyCallBack(requestID, ReplyType.GetSystemDataInfoSxdpMaster_Result, reply);
 		}
 
 		private static void OnGetDeviceLocationResult(int requestID, IntPtr Dat)
 		{
-			GetDeviceLocationResult o = new GetDeviceLocationResult();
+			GetDeviceLocationResult reply = new GetDeviceLocationResult();
 			StGetDeviceLocationResult st = (StGetDeviceLocationResult)Marshal.PtrToStructure(Dat, typeof(StGetDeviceLocationResult));
-            o.locationID = st.locationID;
-			m_replyCallBack(requestID, ReplyType.GetDeviceLocation_Result, o);
+            reply.locationID = st.locationID;
+			m_replyCallBack(requestID, ReplyType.GetDeviceLocation_Result, reply);
 		}
 
 		private static unsafe void OnGetNetworkInterfaceDeviceListResult(int requestID, IntPtr Dat)
 		{
-			GetNetworkInterfaceDeviceListResult o = new GetNetworkInterfaceDeviceListResult();
+			GetNetworkInterfaceDeviceListResult reply = new GetNetworkInterfaceDeviceListResult();
 			StGetNetworkInterfaceDeviceListResult st = (StGetNetworkInterfaceDeviceListResult)Marshal.PtrToStructure(Dat, typeof(StGetNetworkInterfaceDeviceListResult));
-            o.listNetworkInterfaceDevice = new List<NetworkInterfaceDevice>();
+            reply.listNetworkInterfaceDevice = new List<NetworkInterfaceDevice>();
             StNetworkInterfaceDevice* pInfo = (StNetworkInterfaceDevice*)st.pNetworkInterfaceDevice;
             for (int i = 0; i < st.nCount; i++)
             {
-                NetworkInterfaceDevice o2 = new NetworkInterfaceDevice();
-                o2.deviceNumber = pInfo->deviceNumber;
-                o2.locationID = pInfo->locationID;
+                NetworkInterfaceDevice device = new NetworkInterfaceDevice();
+                device.deviceNumber = pInfo->deviceNumber;
+                device.locationID = pInfo->locationID;
                 if (pInfo->status == BOOL.False)
                 {
-                    o2.status = true;
+                    device.status = true;
                 }
                 else
                 {
-                    o2.status = false;
+                    device.status = false;
                 }
 
-                o.listNetworkInterfaceDevice.Add(o2);
+                reply.listNetworkInterfaceDevice.Add(device);
                 pInfo++;
             }
-			m_replyCallBack(requestID, ReplyType.GetNetworkInterfaceDeviceList_Result, o);
+			m_replyCallBack(requestID, ReplyType.GetNetworkInterfaceDeviceList_Result, reply);
 		}
 
 		private static void OnLocationStatusEvent(IntPtr Dat)
 		{
-			LocationStatusEvent o = new LocationStatusEvent();
+			LocationStatusEvent locationStatusEvent = new LocationStatusEvent();
 			StLocationStatusEvent st = (StLocationStatusEvent)Marshal.PtrToStructure(Dat, typeof(StLocationStatusEvent));
-            o.locationID = st.locationID;
-            o.status = st.status;
-            m_eventCallBack.Invoke(EventType.LocationStatus_Event, o);
+            locationStatusEvent.locationID = st.locationID;
+            locationStatusEvent.status = st.status;
+            m_eventCallBack.Invoke(EventType.LocationStatus_Event, locationStatusEvent);
 		}
 
         #endregion
@@ -690,8 +684,6 @@ namespace KXCstaAPI
 
             byte[] subIpAddress = new byte[16];
 
-            byte[] ipTemp = subIpAddress;
-            byte ipWk = 0;
             int address = 0;
             string ipAddressStr = ipAddress + '.';
             for (int k = 0; k < 4; k++)
@@ -719,8 +711,7 @@ namespace KXCstaAPI
                     return ErrorCode.CSTA_NG;
                 }
 
-                ipWk = Convert.ToByte(target);
-                ipTemp[k] = ipWk;
+                subIpAddress[k] = Convert.ToByte(target);
                 ipAddressStr = ipAddressStr.Remove(0, pos + 1);
             }
 
@@ -728,7 +719,7 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.CALogin(orgCallNumber, password, (int)aptitle, ipTemp, port, requestID);
+            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.CALogin(orgCallNumber, password, (int)aptitle, subIpAddress, port, requestID);
             return ret;
         }
 
@@ -1488,9 +1479,7 @@ namespace KXCstaAPI
                 return ErrorCode.CSTA_NG;
             }
 
-            byte[] ipAddressByte;
-            byte[] ipAddressByteTemp = new byte[16];
-            ipAddressByte = ipAddressByteTemp;
+            byte[] ipAddressByte = new byte[16];
             int address = 0;
             string ipAddressStr = ipAddress + '.';
             for (int k = 0; k < 4; k++)
@@ -1518,8 +1507,7 @@ namespace KXCstaAPI
                     return ErrorCode.CSTA_NG;
                 }
 
-                byte wk = Convert.ToByte(target);
-                ipAddressByte[k] = wk;
+                ipAddressByte[k] = Convert.ToByte(target);
                 ipAddressStr = ipAddressStr.Remove(0, pos + 1);
             }
 
@@ -2241,10 +2229,10 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            int len = connectionCallNo.Length;
+            int callLength = connectionCallNo.Length;
             int cidLength = CallID.Length;
-            int len2 = vmGroupExtNo.Length;
-            if (len > 16 || len == 0)
+            int vmGroupLength = vmGroupExtNo.Length;
+            if (callLength > 16 || callLength == 0)
             {
                 return ErrorCode.CSTA_NG;
             }
@@ -2252,7 +2240,7 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            if (len2 > 16 || len2 == 0)
+            if (vmGroupLength > 16 || vmGroupLength == 0)
             {
                 return ErrorCode.CSTA_NG;
             }
@@ -2396,9 +2384,9 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            int lenID = retrievedCallNo.Length;
+            int lenNo = retrievedCallNo.Length;
             int lenCID = retrievedCallID.Length;
-            if (lenID > 16 || lenID == 0)
+            if (lenNo > 16 || lenNo == 0)
             {
                 return ErrorCode.CSTA_NG;
             }
@@ -2600,14 +2588,14 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            BOOL temp = BOOL.False;
+            BOOL bFlg = BOOL.False;
             if (!flg)
             {
-                temp = BOOL.False;
+                bFlg = BOOL.False;
             }
             else
             {
-                temp = BOOL.True;
+                bFlg = BOOL.True;
             }
 
             if (flg)
@@ -2629,7 +2617,7 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.RedirectCall(divertedCallNo, destinationNumber, temp, CallID, requestID);
+            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.RedirectCall(divertedCallNo, destinationNumber, bFlg, CallID, requestID);
             return ret;
         }
 
@@ -2654,14 +2642,14 @@ namespace KXCstaAPI
                 return ErrorCode.CSTA_NG;
             }
 
-            BOOL temp = BOOL.False;
+            BOOL bFlg = BOOL.False;
             if (!flg)
             {
-                temp = BOOL.False;
+                bFlg = BOOL.False;
             }
             else
             {
-                temp = BOOL.True;
+                bFlg = BOOL.True;
             }
 
             if (!flg)
@@ -2692,7 +2680,7 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.ListenIn(orgCallNumber, temp, tergetCallNumber, failedCallID, requestID);
+            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.ListenIn(orgCallNumber, bFlg, tergetCallNumber, failedCallID, requestID);
             return ret;
         }
 
@@ -2716,14 +2704,14 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            BOOL temp = BOOL.False;
+            BOOL bFlg = BOOL.False;
             if (!flg)
             {
-                temp = BOOL.False;
+                bFlg = BOOL.False;
             }
             else
             {
-                temp = BOOL.True;
+                bFlg = BOOL.True;
             }
             if (!flg)
             {
@@ -2753,7 +2741,7 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.BusyOverride(orgCallNumber, temp, tergetCallNumber, failedCallID, requestID);
+            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.BusyOverride(orgCallNumber, bFlg, tergetCallNumber, failedCallID, requestID);
             return ret;
         }
 
@@ -2778,14 +2766,14 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            BOOL temp = BOOL.False;
+            BOOL bFlg = BOOL.False;
             if (!flg)
             {
-                temp = BOOL.False;
+                bFlg = BOOL.False;
             }
             else
             {
-                temp = BOOL.True;
+                bFlg = BOOL.True;
             }
             if (lenTgt > 16 || lenTgt == 0)
             {
@@ -2809,7 +2797,7 @@ namespace KXCstaAPI
             {
                 return ErrorCode.CSTA_NG;
             }
-            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.TakeOver(orgCallNumber, temp, tergetCallNumber, failedCallID, requestID);
+            ErrorCode ret = (ErrorCode)CSTA_APIAdapter.TakeOver(orgCallNumber, bFlg, tergetCallNumber, failedCallID, requestID);
             return ret;
         }
 
@@ -3164,8 +3152,6 @@ namespace KXCstaAPI
 
             byte[] subIpAddress = new byte[16];
 
-            byte[] ipTemp = subIpAddress;
-            byte ipWk = 0;
             int address = 0;
             string ipAddressStr = ipAddress + '.';
             for (int k = 0; k < 4; k++)
@@ -3193,8 +3179,7 @@ namespace KXCstaAPI
                     return ErrorCode.CSTA_NG;
                 }
 
-                ipWk = Convert.ToByte(target);
-                ipTemp[k] = ipWk;
+                subIpAddress[k] = Convert.ToByte(target);
                 ipAddressStr = ipAddressStr.Remove(0, pos + 1);
             }
 
@@ -3203,7 +3188,7 @@ namespace KXCstaAPI
                 return ErrorCode.CSTA_NG;
             }
             return clsRequestManagerData.GetInstance.AddCACLoginRequest(
-                 new clsRequestManagerData.CACLoginStruct(orgCallNumber, password, aptitle, ipTemp, port, versionNo, iSessionID, requestID, asscId));
+                 new clsRequestManagerData.CACLoginStruct(orgCallNumber, password, aptitle, subIpAddress, port, versionNo, iSessionID, requestID, asscId));
         }
 
         /// <summary>
@@ -3462,9 +3447,7 @@ namespace KXCstaAPI
                 return ErrorCode.CSTA_NG;
             }
 
-            byte[] ipAddressByte;
-            byte[] ipAddressByteTemp = new byte[16];
-            ipAddressByte = ipAddressByteTemp;
+            byte[] ipAddressByte = new byte[16];
             int address = 0;
             string ipAddressStr = ipAddress + '.';
             for (int k = 0; k < 4; k++)
@@ -3492,8 +3475,7 @@ namespace KXCstaAPI
                     return ErrorCode.CSTA_NG;
                 }
 
-                byte wk = Convert.ToByte(target);
-                ipAddressByte[k] = wk;
+                ipAddressByte[k] = Convert.ToByte(target);
                 ipAddressStr = ipAddressStr.Remove(0, pos + 1);
             }
 
