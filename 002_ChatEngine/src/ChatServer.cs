@@ -1,4 +1,13 @@
-using System;using System.Diagnostics.CodeAnalysis;using System.Globalization;using System.Net;using System.Net.Sockets;using System.Text;using System.Threading;using TALVINIX.Shared.ChatEngine;namespace TALVINIX.Shared.ChatEngine{
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+namespace TALVINIX.Shared.ChatEngine
+{
     internal class ChatServer
     {
 

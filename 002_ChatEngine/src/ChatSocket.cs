@@ -1,5 +1,12 @@
-using System;using System.Globalization;using System.Net;using System.Net.Sockets;using System.Threading;
-using TALVINIX.Shared.ChatEngine;namespace TALVINIX.Shared.ChatEngine{    using System.Diagnostics.CodeAnalysis;
+using System;
+using System.Globalization;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Diagnostics.CodeAnalysis;
+
+namespace TALVINIX.Shared.ChatEngine
+{
 
     internal class ChatSocket : ISocketClass
     {

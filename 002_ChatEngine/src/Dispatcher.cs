@@ -1,5 +1,13 @@
-using System;using System.Collections;using System.Globalization;using System.Net;using System.Net.Sockets;using System.Text;
-using TALVINIX.Shared.ChatEngine;namespace TALVINIX.Shared.ChatEngine{    using System.Diagnostics.CodeAnalysis;
+using System;
+using System.Collections;
+using System.Globalization;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Diagnostics.CodeAnalysis;
+
+namespace TALVINIX.Shared.ChatEngine
+{
     internal class Dispatcher
     {
         #region Fields
