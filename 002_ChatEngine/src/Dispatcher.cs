@@ -357,27 +357,27 @@ namespace TALVINIX.Shared.ChatEngine
                     mLoggingInstance.Logging(LogLevel.DEBUG, logText.ToString());
                 }
 
-                string transmitterID = inPacket.mChatMessage.mExtensionNumber;
+                string lTransmitterID = inPacket.mChatMessage.mExtensionNumber;
 
                 Hashtable collection;
-                string transmitterID1;
+                string transmitterID;
 
                 if (inMainConnection)
                 {
                     collection = mTransmitterCollection;
-                    transmitterID1 = transmitterID;
+                    transmitterID = lTransmitterID;
                 }
                 else
                 {
                     collection = mAdditionalTransmitterCollection;
-                    transmitterID1 = transmitterID + ";" + inPacket.mServerIPAddress;
+                    transmitterID = lTransmitterID + ";" + inPacket.mServerIPAddress;
                 }
 
                 lock (collection.SyncRoot)
                 {
-                    if (collection.ContainsKey(transmitterID1))
+                    if (collection.ContainsKey(transmitterID))
                     {
-                        Transmitter lTransmitterInst = (Transmitter)collection[transmitterID1];
+                        Transmitter lTransmitterInst = (Transmitter)collection[transmitterID];
                         lTransmitterInst.ResponseRecieve(inPacket);
                     }
                 }
