@@ -146,7 +146,7 @@ namespace TALVINIX.Shared.ChatEngine
                 try
                 {
                     ThreadStart lThreadStart = new ThreadStart(this.StartListeningMessage);
-                    mListeningThread = new Thread(new ThreadStart(lThreadStart));
+                    mListeningThread = new Thread(lThreadStart);
                     mServerStarted = true;
                     mThreadIsActive = true;
 
