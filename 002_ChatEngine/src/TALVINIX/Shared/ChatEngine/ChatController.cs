@@ -1133,8 +1133,8 @@ namespace TALVINIX.Shared.ChatEngine
                     ChatServer.ChatServerErrorMessage tErrorCode = mChatServer.StartChatServer();
                     if (tErrorCode == ChatServer.ChatServerErrorMessage.Suceed)
                     {
-                        bool tResult2 = mDispatcher.InitializeDispatcher(tIPAddress, mRetranmisionLimit, mRetranmisionTimer);
-                        if (tResult2 == true)
+                        bool tDispatcherInitialized = mDispatcher.InitializeDispatcher(tIPAddress, mRetranmisionLimit, mRetranmisionTimer);
+                        if (tDispatcherInitialized == true)
                         {
                             tResult = ChatControllerErrorCode.Suceed;
                             mInitialize = true;
@@ -1374,9 +1374,9 @@ namespace TALVINIX.Shared.ChatEngine
                         if (!tChatList[tKeyValue].mInitialConnection && !tChatList[tKeyValue].mLegacyMode)
                         {
                             mDispatcher.ClearAllQueueOutgoingPacket(inExtension, inMainConnectionPBX, false, inServerIPAddress);
-                            bool tResult2 = SendCloseConnectionRequest(tChatList[tKeyValue].mIPAddress, tChatList[tKeyValue].mPortNumber,
+                            bool tCloseRequestSent = SendCloseConnectionRequest(tChatList[tKeyValue].mIPAddress, tChatList[tKeyValue].mPortNumber,
                                 inExtension, inMainConnectionPBX, inServerIPAddress, ref tChatList[tKeyValue].mCloseConnectionTransactionID);
-                            if (!tResult2)
+                            if (!tCloseRequestSent)
                             {
                                 tErrorCode = ChatControllerErrorCode.Error;
                             }
@@ -1995,9 +1995,9 @@ namespace TALVINIX.Shared.ChatEngine
                     {
                         if (tInfo.mIPAddress == inIPAddress && tInfo.mExtensionNumber == tExtensionNumber)
                         {
-                            ChatControllerErrorCode tResult2 = PrepareConnection(tInfo.mExtensionNumber,
+                            ChatControllerErrorCode tPrepareResult = PrepareConnection(tInfo.mExtensionNumber,
                                 tInfo.mIPAddress, tInfo.mPortNumber, tInfo.mMainConnection, tInfo.mServerIPAddress);
-                            if (tResult2 == ChatControllerErrorCode.Suceed)
+                            if (tPrepareResult == ChatControllerErrorCode.Suceed)
                             {
                                 Dictionary<string, ChatConnectionSessionInfo> tChatList;
                                 string tKeyValue;
@@ -2013,9 +2013,9 @@ namespace TALVINIX.Shared.ChatEngine
                                 }
                                 if (tChatList.ContainsKey(tKeyValue))
                                 {
-                                    bool tResult3 = SendConnectionRequest(tInfo.mIPAddress, tInfo.mPortNumber,
+                                    bool tSendConnection = SendConnectionRequest(tInfo.mIPAddress, tInfo.mPortNumber,
                                         tInfo.mExtensionNumber, tInfo.mMainConnection, tInfo.mServerIPAddress);
-                                    tChatList[tKeyValue].mInitialConnection = tResult3;
+                                    tChatList[tKeyValue].mInitialConnection = tSendConnection;
                                     tChatList[tKeyValue].mConnectionInit = true;
                                     NotifyRegisterClient(MessageType.IncomingChatSession, tExtensionNumber, CHAT_VERSION.ToString(), !tInfo.mMainConnection, string.Empty, tInfo.mServerIPAddress);
                                     NotifyRegisterClient(MessageType.IncomingMessage, tExtensionNumber, inMessage.mMessage, !tInfo.mMainConnection, inMessage.mExtensionName, tInfo.mServerIPAddress);
