@@ -877,7 +877,7 @@ namespace TALVINIX.Shared.ChatEngine
             tInfo.mChatMessage.mExtensionNumber = inExtensionNumber;
             tInfo.mChatMessage.mResponseNeeded = true;
             tInfo.mChatMessage.mType = ChatPacketType.ConnectionRequest;
-            tInfo.mChatMessage.mVersion = 2.00;
+            tInfo.mChatMessage.mVersion = CHAT_VERSION;
             tInfo.mChatMessage.mServerIPAddress = mServerIPAddress;
             tInfo.mChatMessage.mServerPortNo = mServerPortNo;
             tInfo.mData = mParser.EncodeData(tInfo.mChatMessage);
@@ -946,7 +946,7 @@ namespace TALVINIX.Shared.ChatEngine
             tInfo.mChatMessage.mExtensionNumber = inExtensionNumber;
             tInfo.mChatMessage.mResponseNeeded = false;
             tInfo.mChatMessage.mType = ChatPacketType.ConferencePortRequest;
-            tInfo.mChatMessage.mVersion = 2.00;
+            tInfo.mChatMessage.mVersion = CHAT_VERSION;
             tInfo.mChatMessage.mServerIPAddress = mServerIPAddress;
             tInfo.mData = mParser.EncodeData(tInfo.mChatMessage);
             bool tResult = mDispatcher.DispatchPacket(tInfo, true, inMainConnection);
@@ -1733,7 +1733,7 @@ namespace TALVINIX.Shared.ChatEngine
                 {
 
 
-                    tInfo.mChatMessage.mVersion = 2.00;
+                    tInfo.mChatMessage.mVersion = CHAT_VERSION;
                     tInfo.mChatMessage.mType = ChatPacketType.ConectionOk;
 
                     if (!tChatList.ContainsKey(tKeyValue))
