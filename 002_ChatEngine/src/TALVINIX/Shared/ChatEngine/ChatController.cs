@@ -881,8 +881,7 @@ namespace TALVINIX.Shared.ChatEngine
             tInfo.mChatMessage.mServerIPAddress = mServerIPAddress;
             tInfo.mChatMessage.mServerPortNo = mServerPortNo;
             tInfo.mData = mParser.EncodeData(tInfo.mChatMessage);
-            bool tResult = mDispatcher.DispatchPacket(tInfo, false, inMainConnection);
-            return tResult;
+            return mDispatcher.DispatchPacket(tInfo, false, inMainConnection);
         }
 
         /// <summary>
@@ -915,8 +914,7 @@ namespace TALVINIX.Shared.ChatEngine
             tInfo.mChatMessage.mTransactionID = mDispatcher.RequestTransactionID(inExtensionNumber, inMainConnection, inServerIPAddress);
             inTransactionID = tInfo.mChatMessage.mTransactionID;
             tInfo.mData = mParser.EncodeData(tInfo.mChatMessage);
-            bool tResult = mDispatcher.DispatchPacket(tInfo, false, inMainConnection);
-            return tResult;
+            return mDispatcher.DispatchPacket(tInfo, false, inMainConnection);
         }
 
         /// <summary>
@@ -949,8 +947,7 @@ namespace TALVINIX.Shared.ChatEngine
             tInfo.mChatMessage.mVersion = CHAT_VERSION;
             tInfo.mChatMessage.mServerIPAddress = mServerIPAddress;
             tInfo.mData = mParser.EncodeData(tInfo.mChatMessage);
-            bool tResult = mDispatcher.DispatchPacket(tInfo, true, inMainConnection);
-            return tResult;
+            return mDispatcher.DispatchPacket(tInfo, true, inMainConnection);
         }
 
         /// <summary>
@@ -2004,7 +2001,7 @@ namespace TALVINIX.Shared.ChatEngine
                                 if (tInfo.mMainConnection)
                                 {
                                     tChatList = mActiveChat_MainPBX;
-                                    tKeyValue = tInfo.mExtensionNumber; ;
+                                    tKeyValue = tInfo.mExtensionNumber;
                                 }
                                 else
                                 {
