@@ -166,7 +166,7 @@ namespace TALVINIX.Shared.ChatEngine
         public bool Transmit(PacketInfo inPacketInfo)
         {
             //---------- when retranmition in progress just queue the packet
-            bool mReturn = true;
+            bool tReturn = true;
 
             if (mRetransmitterMode)
             {
@@ -176,7 +176,7 @@ namespace TALVINIX.Shared.ChatEngine
                     {
                         AddItemToQueue(inPacketInfo);
                         //------send only for that case where hadnt framed any packet
-                        mReturn = StartTransmission();
+                        tReturn = StartTransmission();
                     }
                     else
                     {
@@ -188,9 +188,9 @@ namespace TALVINIX.Shared.ChatEngine
             {
                 if (mLoggingInstance != null)
                 {
-                    StringBuilder mLogMessageBuilder = new StringBuilder();
+                    StringBuilder tLogMessageBuilder = new StringBuilder();
 
-                    mLogMessageBuilder.AppendFormat(mCultureInfo, "[ChatEngine] F:Transmitter::Transmit M:IP-{0} PortNumber-{1} Ext-{2} TID-{3} Type-{4} Msg-{5}",
+                    tLogMessageBuilder.AppendFormat(mCultureInfo, "[ChatEngine] F:Transmitter::Transmit M:IP-{0} PortNumber-{1} Ext-{2} TID-{3} Type-{4} Msg-{5}",
                         inPacketInfo.mDestIPAddress,
                         inPacketInfo.mPortNumber,
                         inPacketInfo.mChatMessage.mExtensionNumber,
@@ -198,14 +198,14 @@ namespace TALVINIX.Shared.ChatEngine
                         inPacketInfo.mChatMessage.mType,
                         inPacketInfo.mChatMessage.mMessage
                         );
-                    mLoggingInstance.Logging(LogLevel.DEBUG, mLogMessageBuilder.ToString());
+                    mLoggingInstance.Logging(LogLevel.DEBUG, tLogMessageBuilder.ToString());
 
                 }
 
-                mReturn = mSocketInstance.SendMessage(inPacketInfo.mDestIPAddress, inPacketInfo.mPortNumber, inPacketInfo.mData);
+                tReturn = mSocketInstance.SendMessage(inPacketInfo.mDestIPAddress, inPacketInfo.mPortNumber, inPacketInfo.mData);
 
             }
-            return mReturn;
+            return tReturn;
         }
 
         /// <summary>
@@ -221,13 +221,13 @@ namespace TALVINIX.Shared.ChatEngine
             {
                 if (mPacketQueue.Count > 0)
                 {
-                    PacketInfo mQueueTopItemInfo = (PacketInfo)mPacketQueue.Peek();
+                    PacketInfo tQueueTopItemInfo = (PacketInfo)mPacketQueue.Peek();
 
                     //--------------------RESPONSE SHOULD CONTAIN A VALID TRANSACTION ID----------------------
                     if ((inPacketInfo.mChatMessage.mType == ChatPacketType.ConectionOk) || (inPacketInfo.mChatMessage.mType == ChatPacketType.ExistMaxChatSession) || (inPacketInfo.mChatMessage.mType == ChatPacketType.NotSupportedOtherServerChat))
                     {
                         //--- Request Transaciton Only can unlock the top of the queue
-                        if (mQueueTopItemInfo.mChatMessage.mType == ChatPacketType.ConnectionRequest)
+                        if (tQueueTopItemInfo.mChatMessage.mType == ChatPacketType.ConnectionRequest)
                         {
                             ResetRetransmitionTimer();
 
@@ -255,7 +255,7 @@ namespace TALVINIX.Shared.ChatEngine
                         }
                     }
                     else if ((inPacketInfo.mChatMessage.mType == ChatPacketType.Acknowledgement) &&
-                        (mQueueTopItemInfo.mChatMessage.mTransactionID == inPacketInfo.mChatMessage.mTransactionID))
+                        (tQueueTopItemInfo.mChatMessage.mTransactionID == inPacketInfo.mChatMessage.mTransactionID))
                     {
                         ResetRetransmitionTimer();
                         RemoveItemFromQueue();
@@ -296,11 +296,11 @@ namespace TALVINIX.Shared.ChatEngine
             {
                 while (mPacketQueue.Count > 0)
                 {
-                    PacketInfo mTopPacket = (PacketInfo)mPacketQueue.Dequeue();
+                    PacketInfo tTopPacket = (PacketInfo)mPacketQueue.Dequeue();
 
                     if (TimeOutEvent != null)
                     {
-                        TimeOutEvent(mTopPacket);
+                        TimeOutEvent(tTopPacket);
                     }
                 }
             }
@@ -417,9 +417,9 @@ namespace TALVINIX.Shared.ChatEngine
 
                     if (mLoggingInstance != null)
                     {
-                        StringBuilder mLogMessageBuilder = new StringBuilder();
+                        StringBuilder tLogMessageBuilder = new StringBuilder();
 
-                        mLogMessageBuilder.AppendFormat(mCultureInfo, "[ChatEngine] F:Transmitter::StartTransmission M:IP-{0} PortNumber-{1} Ext-{2} TID-{3} Type-{4} Msg-{5}",
+                        tLogMessageBuilder.AppendFormat(mCultureInfo, "[ChatEngine] F:Transmitter::StartTransmission M:IP-{0} PortNumber-{1} Ext-{2} TID-{3} Type-{4} Msg-{5}",
                             tPacketInfo.mDestIPAddress,
                             tPacketInfo.mPortNumber,
                             tPacketInfo.mChatMessage.mExtensionNumber,
@@ -427,7 +427,7 @@ namespace TALVINIX.Shared.ChatEngine
                             tPacketInfo.mChatMessage.mType,
                             tPacketInfo.mChatMessage.mMessage
                             );
-                        mLoggingInstance.Logging(LogLevel.DEBUG, mLogMessageBuilder.ToString());
+                        mLoggingInstance.Logging(LogLevel.DEBUG, tLogMessageBuilder.ToString());
 
                     }
                     //-------sends the packet 
@@ -445,33 +445,33 @@ namespace TALVINIX.Shared.ChatEngine
 
         public void ClearAllPendingPacket()
         {
-            StringBuilder mLogMessageBuilder;
+            StringBuilder tLogMessageBuilder;
 
             lock (mPacketQueue.SyncRoot)
             {
-                mLogMessageBuilder = new StringBuilder();
+                tLogMessageBuilder = new StringBuilder();
 
                 while (mPacketQueue.Count > 0)
                 {
-                    PacketInfo mTopPacket = (PacketInfo)mPacketQueue.Dequeue();
+                    PacketInfo tTopPacket = (PacketInfo)mPacketQueue.Dequeue();
 
                     if (mLoggingInstance != null)
                     {
-                        mLogMessageBuilder.Length = 0;
+                        tLogMessageBuilder.Length = 0;
 
-                        mLogMessageBuilder.AppendFormat(mCultureInfo, "[ChatEngine] F:Transmitter::StartTransmission M:IP-{0} PortNumber-{1} Ext-{2} TID-{3} Type-{4} Msg-{5}",
-                             mTopPacket.mDestIPAddress,
-                              mTopPacket.mPortNumber,
-                              mTopPacket.mChatMessage.mExtensionNumber,
-                              mTopPacket.mChatMessage.mTransactionID,
-                              mTopPacket.mChatMessage.mType,
-                            mTopPacket.mChatMessage.mMessage
+                        tLogMessageBuilder.AppendFormat(mCultureInfo, "[ChatEngine] F:Transmitter::StartTransmission M:IP-{0} PortNumber-{1} Ext-{2} TID-{3} Type-{4} Msg-{5}",
+                             tTopPacket.mDestIPAddress,
+                              tTopPacket.mPortNumber,
+                              tTopPacket.mChatMessage.mExtensionNumber,
+                              tTopPacket.mChatMessage.mTransactionID,
+                              tTopPacket.mChatMessage.mType,
+                            tTopPacket.mChatMessage.mMessage
                             );
-                        mLoggingInstance.Logging(LogLevel.DEBUG, mLogMessageBuilder.ToString());
+                        mLoggingInstance.Logging(LogLevel.DEBUG, tLogMessageBuilder.ToString());
 
                     }
 
-                    mSocketInstance.SendMessage(mTopPacket.mDestIPAddress, mTopPacket.mPortNumber, mTopPacket.mData);
+                    mSocketInstance.SendMessage(tTopPacket.mDestIPAddress, tTopPacket.mPortNumber, tTopPacket.mData);
 
                 }
             }
