@@ -11,6 +11,7 @@
 #define EXPORT __attribute__((visibility("default")))
 
 /* dir arrives as UTF-8 (CharSet.Auto under Mono) and may use Windows separators.
+ * A null dir is read as the current folder ("."), as the Windows call takes it for the current disk.
  * Returns nonzero on success, 0 when the folder cannot be read, like the Windows call. */
 EXPORT int GetDiskFreeSpaceEx(const char *dir, uint64_t *freeBytesAvailable, uint64_t *totalNumberOfBytes, uint64_t *totalNumberOfFreeBytes)
 {
@@ -18,6 +19,10 @@ EXPORT int GetDiskFreeSpaceEx(const char *dir, uint64_t *freeBytesAvailable, uin
 	struct statvfs st;
 	size_t i;
 
+	if (dir == NULL)
+	{
+		dir = ".";
+	}
 	for (i = 0; dir[i] != '\0'; i++)
 	{
 		if (i == sizeof(path) - 1)

@@ -159,6 +159,14 @@ namespace Tests
         }
 
         [Fact]
+        public void LoggerWithAnEmptyFolderDoesNotWrite()
+        {
+            CLogger logger = new CLogger(true, "", "Empty", 4096, 2, false);
+
+            Assert.False(logger.Write("a line", Priority.Error));
+        }
+
+        [Fact]
         public void SharedLogsWriteToThePerUserLogFolder()
         {
             string marker = "shared " + Guid.NewGuid();
